@@ -1,0 +1,116 @@
+using RPGEngine.cutscene;
+using RPGEngine.overworld.objects;
+using RPGEngine.overworld.controls;
+using Microsoft.Xna.Framework;
+namespace RPGEngine.overworld.mapgeneration
+{
+	/// <summary>
+	/// Guard that never moves, at tile (23, 12); the false wander flag keeps it still.
+	/// </summary>
+	public class CastleSleepGuardNPC : WorldMapNonPlayerObject
+	{
+        /// <summary>
+        /// Construct an NPC with the specified frames at the 
+        /// specified location.
+        /// 
+        /// A frame must have 12 movement frames, and two battle frames.
+        /// 
+        /// Movement Frames (look straight, facing):
+        /// - Down, stand
+        /// - Down, walk 1
+        /// - Down, walk 2
+        /// - Up, stand
+        /// - Up, walk 1
+        /// - Up, walk 2
+        /// - Left, stand
+        /// - Left, walk 1
+        /// - Left, walk 2
+        /// - Right, stand
+        /// - Right, walk 1
+        /// - Right, walk 2
+        /// 
+        /// Battle Frames:
+        /// - Idle, battle
+        /// - Hit, battle
+        /// </summary>
+        /// <param name="layer">Layer to add this NPC to</param>
+        public CastleSleepGuardNPC(WorldMapLayer layer)
+            : base(layer, 23, 12, CharacterFramesRef.pistrelloGuardFrames, false)
+		{
+			// Special sprite 5 replaces the normal standing frame; what it shows depends on how
+			// the base looks it up.
+			this.setSpecialSprite (5);
+        }
+		
+		/// <summary>
+        /// Override to perform necessary logic for when a player attempts to "talk" with an NPC.
+        /// 
+        /// Will start a cutscene as a response to the query.
+        /// </summary>
+        /// <param name="X">X-coordinate of the tile the player is querying</param>
+        /// <param name="Y">Y-coordinate of the tile the player is querying</param>
+        /// <param name="queryFrom">Direction from which the query
+        /// was facing</param>
+        public override bool doQueryOnTile(int X, int Y,
+            CharacterMovement.Direction queryFrom)
+        {
+            // The query goes ahead only when the base accepts it for this NPC; otherwise false is
+            // returned and nothing starts.
+            if (!base.doQueryOnTile(X, Y, queryFrom))
+            {
+                return false;
+            }
+
+            // Starting the cutscene and then returning true marks the query as handled.
+            GlobalCutsceneHandler.startTopLevelCutscene(new QueryCutscene(this));
+            return true;
+        }
+
+        /// <summary>
+        /// Cutscene to run when this NPC is queried
+        /// </summary>
+        private class QueryCutscene : CutsceneWanderingNPCQuery
+        {
+            /// <summary>
+            /// Construct a guard query cutscene with the specified guard NPC
+            /// </summary>
+            public QueryCutscene(WorldMapNonPlayerObject obj)
+                : base(obj)
+            {
+
+            }
+
+            /// <summary>
+            /// Override to set up a message and end the cutscene
+            /// </summary>
+            /// <param name="newSceneID">Scene whose logic should run</param>
+            protected override void onCutsceneSceneChange(int newSceneID)
+            {
+                // Scene 0 shows the single line and scene 1 ends the cutscene.
+                switch (newSceneID)
+                {
+                    case 0:
+                        //the first time the cutscene is run, this state occurs: display a message.
+                        CutsceneText txt = new CutsceneText(TextOverlay.Background.NORMAL_BG, "Pistrello Guard");
+
+                        // A single line is enough; the box shows as many lines as are added.
+                        txt.addSimpleLine("Zzzzzz...");
+						
+						
+                        // The text must be added to the scene to be shown.
+                        this.addToScene(txt);
+
+                        break;
+                    // Marks the cutscene done so the player gets control back.
+                    case 1:
+                        this.setCutsceneDone();
+                        break;
+                    // Any other scene ID is ignored.
+                    default:
+                        break;
+                }
+            }
+
+        }
+    }
+}

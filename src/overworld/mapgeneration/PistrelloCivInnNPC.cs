@@ -1,0 +1,118 @@
+using RPGEngine.cutscene;
+using RPGEngine.overworld.objects;
+using RPGEngine.overworld.controls;
+namespace RPGEngine.overworld.mapgeneration
+{
+	/// <summary>
+	/// Civilian that never moves, at tile (12, 8), using the pistrelloMale2Frames sprites.
+	/// </summary>
+	public class PistrelloCivInnNPC : WorldMapNonPlayerObject
+	{
+        /// <summary>
+        /// Construct an NPC with the specified frames at the 
+        /// specified location.
+        /// 
+        /// A frame must have 12 movement frames, and two battle frames.
+        /// 
+        /// Movement Frames (look straight, facing):
+        /// - Down, stand
+        /// - Down, walk 1
+        /// - Down, walk 2
+        /// - Up, stand
+        /// - Up, walk 1
+        /// - Up, walk 2
+        /// - Left, stand
+        /// - Left, walk 1
+        /// - Left, walk 2
+        /// - Right, stand
+        /// - Right, walk 1
+        /// - Right, walk 2
+        /// 
+        /// Battle Frames:
+        /// - Idle, battle
+        /// - Hit, battle
+        /// </summary>
+        /// <param name="layer">Layer to add this NPC to</param>
+        public PistrelloCivInnNPC(WorldMapLayer layer)
+            : base(layer, 12, 8, CharacterFramesRef.pistrelloMale2Frames, false)
+        {
+        }
+		
+		/// <summary>
+        /// Override to perform necessary logic for when a player attempts to "talk" with an NPC.
+        /// 
+        /// Will start a cutscene as a response to the query.
+        /// </summary>
+        /// <param name="X">X-coordinate of the tile the player is querying</param>
+        /// <param name="Y">Y-coordinate of the tile the player is querying</param>
+        /// <param name="queryFrom">Direction from which the query
+        /// was facing</param>
+        public override bool doQueryOnTile(int X, int Y,
+            CharacterMovement.Direction queryFrom)
+        {
+            // The base rejects queries that do not reach this NPC; then false is returned.
+            if (!base.doQueryOnTile(X, Y, queryFrom))
+            {
+                return false;
+            }
+
+            // Starts the dialogue and returns true.
+            GlobalCutsceneHandler.startTopLevelCutscene(new QueryCutscene(this));
+            return true;
+        }
+
+        /// <summary>
+        /// Cutscene to run when this NPC is queried
+        /// </summary>
+        private class QueryCutscene : CutsceneWanderingNPCQuery
+        {
+            /// <summary>
+            /// Construct a query cutscene with the specified NPC
+            /// </summary>
+            public QueryCutscene(WorldMapNonPlayerObject obj)
+                : base(obj)
+            {
+
+            }
+
+            /// <summary>
+            /// Override to set up a message and end the cutscene
+            /// </summary>
+            /// <param name="newSceneID">Scene whose logic should run</param>
+            protected override void onCutsceneSceneChange(int newSceneID)
+            {
+                // Scene 0 shows the text and scene 1 ends the cutscene.
+                switch (newSceneID)
+                {
+                    case 0:
+                        //the first time the cutscene is run, this state occurs: display a message.
+                        CutsceneText txt = new CutsceneText(TextOverlay.Background.NORMAL_BG, "Pistrello Civilian");
+
+						txt.addSimpleLine("Listen to me: there's a gang that lives and operates");
+						txt.addSimpleLine("in Dragon Cave.");
+						txt.addSimpleLine("");
+                        txt.addSimpleLine("Their latest scheme was to steal stuff from a");
+						txt.addSimpleLine("haunted mansion.");
+						// Blank rows split the text into three remarks.
+						txt.addSimpleLine("");
+						txt.addSimpleLine("What? I haven't been drinking...");
+						txt.addSimpleLine("*burp*");
+						
+						
+                        // The text only shows once it is added.
+                        this.addToScene(txt);
+
+                        break;
+                    // Marks the cutscene done.
+                    case 1:
+                        this.setCutsceneDone();
+                        break;
+                    // Any other scene ID is ignored.
+                    default:
+                        break;
+                }
+            }
+
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace RPGEngine.overworld.objects
+{
+   /// <summary>
+   /// A 2x3-tile round tree. Only the bottom row blocks, as with the pine.
+   /// </summary>
+   public class WorldMapRoundTree : WorldMapObject
+   {
+      public WorldMapRoundTree(WorldMapLayer layer, int topLeftPtX, int topLeftPtY) :
+      base(layer, new Rectangle(topLeftPtX, topLeftPtY, 2, 3))
+      {
+      }
+
+      public override WorldMapCollision.Type getCollisionOnTile(int X, int Y)
+      {
+         if (Y == 2)
+            return WorldMapCollision.Type.BLOCKED;
+         return WorldMapCollision.Type.OPEN;
+      }
+
+      public override void Draw(GameTime gameTime, SpriteBatch sb, Rectangle pixelBounds)
+      {
+         // The shadow goes under the tree sprite, so it must be drawn before it.
+         sb.Draw(WorldSpriteHashtable.GetSprite("shadowcircle"), new Rectangle(pixelBounds.X + 10,
+            pixelBounds.Y + 255, pixelBounds.Width - 30, 40), Color.White);
+         sb.Draw(WorldSpriteHashtable.GetSprite("roundtree"), pixelBounds, Color.White);
+         base.Draw(gameTime, sb, pixelBounds);
+      }
+   }
+}
