@@ -14,8 +14,6 @@ using RPGEngine.cutscene;
 using RPGEngine.shop;
 using RPGEngine.gamemenu;
 using RPGEngine.save;
-using RPGEngine.battle.attacks;
-using RPGEngine.dialogue;
 using RPGEngine.overworld.mapgeneration;
 using RPGEngine.items;
 
@@ -114,7 +112,6 @@ namespace RPGEngine
                     e.GraphicsDeviceInformation.PresentationParameters.BackBufferFormat = mode.Format;
                     e.GraphicsDeviceInformation.PresentationParameters.BackBufferHeight = mode.Height;
                     e.GraphicsDeviceInformation.PresentationParameters.BackBufferWidth = mode.Width;
-                    e.GraphicsDeviceInformation.PresentationParameters.FullScreenRefreshRateInHz = mode.RefreshRate;
                     e.GraphicsDeviceInformation.PresentationParameters.IsFullScreen = true;
                 }
             }

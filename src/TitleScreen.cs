@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using RPGEngine.battle;
-using RPGEngine.graphics;
 using RPGEngine.misc;
 using RPGEngine.overworld;
 using RPGEngine.overworld.mapgeneration;
@@ -328,7 +327,7 @@ namespace RPGEngine
                     drawLogo(sb);
                     // Alpha pulses between 150 and 250, so the cast to byte never overflows.
                     byte poo = (byte)(Math.Sin(updateFrame / 15d) * 50d + 200);
-                    sb.DrawString(TextWriterSpriteFont.font, "Press START on any controller", new Vector2(390, 470), new Color(255, 255, 255, poo));
+                    sb.DrawString(TextWriterSpriteFont.font, "Press START on any controller", new Vector2(390, 470), new Color(255, 255, 255, (int)poo));
 
                     if (currentState == State.FADE_IN)
                     {

@@ -29,11 +29,11 @@ namespace RPGEngine.audio
 		private static void loadSongs() {
 			// songData has 5 slots, one per song enum value loaded here. SILENCE and MAX_MUSIC
 			// must never index it.
-			songData[(int)MusicSongID.EASTERN_NIGHTS] = ld("Audio/Eastern Nights-Edited");
-			songData[(int)MusicSongID.EDEN] = ld("Audio/Eden-Edited");
-			songData[(int)MusicSongID.MAGIC_PARK] = ld("Audio/Magic Park-Edited");
-			songData[(int)MusicSongID.BANANA_REPUBLIC] = ld("Audio/Banana Republic-Edited");
-			songData[(int)MusicSongID.BIRDS] = ld("Audio/Birds");
+			songData[(int)MusicSongID.DESERT] = ld("Audio/Eastern Nights-Edited");
+			songData[(int)MusicSongID.DUNGEON] = ld("Audio/Eden-Edited");
+			songData[(int)MusicSongID.OVERWORLD] = ld("Audio/Magic Park-Edited");
+			songData[(int)MusicSongID.TOWN] = ld("Audio/Banana Republic-Edited");
+			songData[(int)MusicSongID.BIRDSONG] = ld("Audio/Birds");
 		}
 		//Resource loading
 		public static void LoadContent(ContentManager contentMan) {

@@ -16,12 +16,12 @@ namespace RPGEngine.battle
         private int frameNo;
         private byte alpha;
         private BattleCombatant target;
-        private Microsoft.Xna.Framework.Graphics.Color tint;
+        private Microsoft.Xna.Framework.Color tint;
 
         /**********************/
         /* Initializer Method */
         /**********************/
-        public AllyHPHealer(BattleCombatant ally, Microsoft.Xna.Framework.Graphics.Color colour)
+        public AllyHPHealer(BattleCombatant ally, Microsoft.Xna.Framework.Color colour)
         {
             target = ally;
             tint = colour;
@@ -44,7 +44,7 @@ namespace RPGEngine.battle
         public void Draw(Microsoft.Xna.Framework.GameTime gameTime, SpriteBatch sb)
         {
             // The tint's own alpha is replaced by the pulsing value.
-            SpecialResilience.drawBackGlow(sb, target, new Microsoft.Xna.Framework.Graphics.Color(tint.R, tint.G, tint.B, alpha));
+            SpecialResilience.drawBackGlow(sb, target, new Microsoft.Xna.Framework.Color(tint.R, tint.G, tint.B, (int)alpha));
         }
     }
 }

@@ -183,7 +183,7 @@ namespace RPGEngine.battle
 			TextWriter writer = new TextWriter();
 			TextWriterLine line;
 
-			if(turnAction.action == BattlePlayerAction.ActionType.ATTACK)
+			if(turnAction.action == BattlePlayerAction.ActionType.NORMAL_ATTACK)
 			{
 				line = TextWriterLine.simpleLine( name + " attacked!");
 				writer.addLine(line);
@@ -578,7 +578,7 @@ namespace RPGEngine.battle
 			/******************** Do Turn ********************/
 			if(nowOurTurn)
 			{
-				if(turnAction.action == BattlePlayerAction.ActionType.ATTACK)
+				if(turnAction.action == BattlePlayerAction.ActionType.NORMAL_ATTACK)
 				{
 					// Stage 0 to 1 is a plain attack waiting on the target's damage animation; a
 					// special attack skips straight to stage 2.
@@ -809,7 +809,7 @@ namespace RPGEngine.battle
 		{
 			if(turnAction != null)
             {
-			  if(turnAction.action == BattlePlayerAction.ActionType.SPECIAL_ATTACK || turnAction.action == BattlePlayerAction.ActionType.ATTACK)
+			  if(turnAction.action == BattlePlayerAction.ActionType.SPECIAL_ATTACK || turnAction.action == BattlePlayerAction.ActionType.NORMAL_ATTACK)
 			  {
 				if(turnAction.specialAttack != null)
 					turnAction.specialAttack.Draw(gameTime, sb);

@@ -173,14 +173,14 @@ namespace RPGEngine.battle
                     PaintActualSprite(sb);
                     // Alpha climbs 25 a frame, up to 225 at frame 9, so the white flash grows over
                     // the sprite.
-                    sb.Draw(whiteSilhouette, combatantDrawRect, new Color(255, 255, 255, (byte)(25 * deathAnimationFrame)));
+                    sb.Draw(whiteSilhouette, combatantDrawRect, new Color(255, 255, 255, (int)(byte)(25 * deathAnimationFrame)));
                     deathAnimationRectOffset = 0;
                 }
                 else if (deathAnimationFrame < 20)
                 { //gradually dissappear
                     Rectangle smallerRect = new Rectangle(combatantDrawRect.X, combatantDrawRect.Y + deathAnimationRectOffset, combatantDrawRect.Width, Math.Max(0, combatantDrawRect.Height - deathAnimationRectOffset));
                     // Alpha falls from 255 at frame 10 to 30 at frame 19.
-                    sb.Draw(whiteSilhouette, smallerRect, new Color(255, 255, 255, (byte)(-25 * (deathAnimationFrame - 10) + 255)));
+                    sb.Draw(whiteSilhouette, smallerRect, new Color(255, 255, 255, (int)(byte)(-25 * (deathAnimationFrame - 10) + 255)));
                 }
                 else if (deathAnimationFrame == 20)
                 {
@@ -240,6 +240,11 @@ namespace RPGEngine.battle
         {
             return false;
         }
+
+        /// <summary>
+        /// Stage 0 of an enemy's turn: its text is shown before the attack animation starts.
+        /// </summary>
+        protected const int PRE_ANIMATION_STAGE = 0;
 
     }
 }

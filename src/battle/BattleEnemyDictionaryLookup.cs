@@ -7,8 +7,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Audio;
 using RPGEngine.misc;
-using RPGEngine.battle.animation;
-using RPGEngine.battle.gui;
 
 namespace RPGEngine.battle
 {

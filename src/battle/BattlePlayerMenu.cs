@@ -475,7 +475,7 @@ namespace RPGEngine.battle
                             Color allyTextColor = Color.White;
                             if (GlobalBattleHandler.getAlly(i).isDead())
                                 allyTextColor = new Color(255, 10, 25);
-                            else if (GlobalBattleHandler.getAlly(i).getCurrentStatus() != StatusCondition.ID.NORMAL)
+                            else if (GlobalBattleHandler.getAlly(i).getCurrentStatus() != BattleCombatant.StatusEffect.NONE)
                                 allyTextColor = new Color(205, 30, 205);
 
                             sb.DrawString(misc.TextWriterSpriteFont.font, GlobalBattleHandler.getAlly(i).getName(),

@@ -4,12 +4,10 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
-using Post_scarcity_engine_test;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using RPGEngine.misc;
-using RPGEngine.input;
 using System.Timers;
 
 namespace RPGEngine.battle

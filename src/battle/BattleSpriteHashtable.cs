@@ -4,9 +4,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
-using Post_scarcity_engine_test;
 using System.Collections;
-using RPGEngine.graphics;
 using RPGEngine.misc;
 using RPGEngine.overworld;
 

@@ -1,8 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using RPGEngine.litedb;
 using RPGEngine.misc;
-using RPGEngine.graphics;
 using RPGEngine.save;
 using RPGEngine.shop;
 using RPGEngine.overworld;

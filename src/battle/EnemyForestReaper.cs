@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 
-using RPGEngine.asset_managers;
 using RPGEngine.misc;
 
 namespace RPGEngine.battle {

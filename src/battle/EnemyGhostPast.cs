@@ -375,7 +375,7 @@ namespace RPGEngine.battle
                 // sprite, then it is restarted with default settings so drawing that follows is
                 // unaffected.
                 sb.End();
-                sb.Begin(SpriteBlendMode.Additive);
+                sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
                 sb.Draw(BattleSpriteHashtable.GetSprite("ghostofbossespasthand"), combatantDrawRect,
                     StaticUtilities.colourInterpolation(new Color(150, 150, 0), new Color(55, 45, 0), blendMod));
                 sb.End();

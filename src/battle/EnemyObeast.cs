@@ -249,7 +249,7 @@ namespace RPGEngine.battle {
 				// The batch is ended and restarted with additive blending for the glowing hand,
 				// then restarted with default settings so the drawing that follows is unchanged.
 				sb.End();
-				sb.Begin(SpriteBlendMode.Additive);
+				sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 				sb.Draw(BattleSpriteHashtable.GetSprite("obeasthand"), combatantDrawRect, StaticUtilities.colourInterpolation(new Color(150, 150, 0), new Color(55, 45, 0), sinVal));
 				sb.End();
 				sb.Begin();

@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 
-using RPGEngine.asset_managers;
 using RPGEngine.misc;
 
 namespace RPGEngine.battle {
     /// <summary>
-    /// Foe with six orbs: 0 and 1 try sleep or confusion, 2 to 5 deal damage.
+    /// Foe with six orbs: 0 and 1 try sleep or poison, 2 to 5 deal damage.
     /// </summary>
     public class EnemyOrbChanneler : BattleEnemy {
 
@@ -26,9 +25,9 @@ namespace RPGEngine.battle {
             // The target is picked here so its status can decide which orbs may be drawn, and
             // Update uses this same ally.
             target = GlobalBattleHandler.getRandomAlly();
-            // A status orb is possible only if the target has NORMAL status and last turn was not
+            // A status orb is possible only if the target has no status and last turn was not
             // a status orb; otherwise the draw is limited to 2 to 5.
-            if(target.getCurrentStatus() == StatusEffect.NORMAL && attackType > 1) {
+            if(target.getCurrentStatus() == StatusEffect.NONE && attackType > 1) {
                 // Next(6) gives 0 to 5, so a status orb comes up one time in three.
                 attackType = StaticUtilities.getRNG().Next(6);
             }else {
@@ -72,11 +71,11 @@ namespace RPGEngine.battle {
             base.Update(gameTime);
             if(nowOurTurn) {
                 if(attackType < 2) {
-                    // start the asleep/confused process
+                    // start the asleep/poisoned process
                     if(turnStage == 0 && GlobalBattleHandler.machine.getTextCommentary().getIsDismissed()) {
                         turnStage = 1;
-                        // Orb 0 tries sleep and orb 1 tries confusion, both with a chance of 70.
-                        AllyStatInflictor.startInfliction(target, (attackType==0) ? StatusEffect.SLEEP : StatusEffect.CONFUSED, 70);
+                        // Orb 0 tries sleep and orb 1 tries poison, both with a chance of 70.
+                        AllyStatInflictor.startInfliction(target, (attackType==0) ? StatusEffect.SLEEP : StatusEffect.POISON, 70);
                     }else if(turnStage == 1) {
                         if(AllyStatInflictor.isDone()) {
                             nowOurTurn = false;

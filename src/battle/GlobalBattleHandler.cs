@@ -116,8 +116,8 @@ namespace RPGEngine.battle
 		//Draws the separator bar that divides the top of the UI
 		public static void DrawBattleSeparator(Microsoft.Xna.Framework.Graphics.SpriteBatch sb)
 		{
-			sb.Draw(BattleSpriteHashtable.GetSprite("battleseparator"), new Microsoft.Xna.Framework.Rectangle(150, 500, 500, 5), Microsoft.Xna.Framework.Graphics.Color.White);
-			sb.Draw(BattleSpriteHashtable.GetSprite("battleseparator"), new Microsoft.Xna.Framework.Rectangle(650, 500, 500, 5), null, Microsoft.Xna.Framework.Graphics.Color.White, 0, new Microsoft.Xna.Framework.Vector2(0,0), Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
+			sb.Draw(BattleSpriteHashtable.GetSprite("battleseparator"), new Microsoft.Xna.Framework.Rectangle(150, 500, 500, 5), Microsoft.Xna.Framework.Color.White);
+			sb.Draw(BattleSpriteHashtable.GetSprite("battleseparator"), new Microsoft.Xna.Framework.Rectangle(650, 500, 500, 5), null, Microsoft.Xna.Framework.Color.White, 0, new Microsoft.Xna.Framework.Vector2(0,0), Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
 		}
 		
 		//Does a full party heal
@@ -145,7 +145,7 @@ namespace RPGEngine.battle
 		}
 		
 		//Returns the Nth living ally
-		public static BattleAlly getValidAllyForIndex(int index, bool includeDead)
+		public static BattleAlly getValidAllyForIndex(int index, bool includeDead = false)
 		{
 			if(!initedAllies) throw new Exception("You must call resetAllyList() to init a List before calling this.");
 			// Each dead ally met before the target pushes index up by one, so index counts living
@@ -161,8 +161,8 @@ namespace RPGEngine.battle
 			return null;
 		}
 		
-		//Returns the number of living allies
-		public static int getAllyLength(bool includeDead)
+		//Returns the number of allies, only the living ones unless includeDead
+		public static int getAllyLength(bool includeDead = true)
 		{
 			if(!initedAllies) throw new Exception("You must call resetAllyList() to init a List before calling this.");
 			if(includeDead) return allies.Count;
@@ -211,7 +211,7 @@ namespace RPGEngine.battle
 		public static Microsoft.Xna.Framework.Graphics.Texture2D generateBoxTexture(Microsoft.Xna.Framework.Graphics.GraphicsDevice gd, int width, int height)
 		{
 			Microsoft.Xna.Framework.Graphics.Texture2D tex = new Microsoft.Xna.Framework.Graphics.Texture2D(gd, width, height);
-			Microsoft.Xna.Framework.Graphics.Color[] data = new Microsoft.Xna.Framework.Graphics.Color[width*height];
+			Microsoft.Xna.Framework.Color[] data = new Microsoft.Xna.Framework.Color[width*height];
 			for(int y = 0; y < height; y++)
 			{
 				for(int x = 0; x < width; x++)
@@ -223,21 +223,21 @@ namespace RPGEngine.battle
 					}
 					else if(y < 3 || y >= height-3)
 					{
-						data[y*width + x] = Microsoft.Xna.Framework.Graphics.Color.White;
+						data[y*width + x] = Microsoft.Xna.Framework.Color.White;
 					}
 					else
 					{
 						if(x < 3 || x >= width-3)
-							data[y*width + x] = Microsoft.Xna.Framework.Graphics.Color.White;
+							data[y*width + x] = Microsoft.Xna.Framework.Color.White;
 						else {
 							// The interior is black at alpha 0xAC, so the scene shows through
 							// faintly.
-							data[y*width+x] = new Microsoft.Xna.Framework.Graphics.Color((byte)0x00, (byte)0x00, (byte)0x00, (byte)0xAC);
+							data[y*width+x] = new Microsoft.Xna.Framework.Color((byte)0x00, (byte)0x00, (byte)0x00, (byte)0xAC);
 						}
 					}
 				}
 			}
-			tex.SetData<Microsoft.Xna.Framework.Graphics.Color>(data);
+			tex.SetData<Microsoft.Xna.Framework.Color>(data);
 			return tex;
 		}
 		

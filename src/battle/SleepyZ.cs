@@ -30,7 +30,7 @@ namespace RPGEngine.battle
             // Alpha 0 marks an idle slot, so nothing is drawn until Start is called.
             if (this.alpha == 0) return;
             sb.Draw(BattleSpriteHashtable.GetSprite("sleepyz"), this.spriteRect,
-                           new Color(120, 170, 255, this.alpha));
+                           new Color(120, 170, 255, (int)this.alpha));
         }
 
         public void Update(GameTime gameTime)
@@ -63,7 +63,7 @@ namespace RPGEngine.battle
         {
             if (this.alpha == 0) return;
             sb.Draw(BattleSpriteHashtable.GetSprite("poisonskull"), this.spriteRect,
-                            new Color(200, 0, 255, this.alpha));
+                            new Color(200, 0, 255, (int)this.alpha));
         }
 
     }

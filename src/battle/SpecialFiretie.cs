@@ -131,7 +131,7 @@ namespace RPGEngine.battle
             // Particles are drawn in a separate additive batch so overlapping flames brighten. The
             // batch is then restarted in the default mode so later drawing is not affected.
             sb.End();
-            sb.Begin(SpriteBlendMode.Additive);
+            sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 
             foreach (FireParticle particle in this.particles)
             {

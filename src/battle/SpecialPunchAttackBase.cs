@@ -57,7 +57,7 @@ namespace RPGEngine.battle
 
                 sparks = new BattleFireworks(impactPointX, impactPointY,
                     (id == BattleSpecialAttack.ID.NORMAL_LIAM_PUNCH) ?
-                        BattleFireworks.FireworksType.PUNCH_RED : BattleFireworks.FireworksType.PUNCH_BLUE);
+                        BattleFireworks.FireworksType.LIAM_PUNCH : BattleFireworks.FireworksType.MARIA_SLAP);
                 attackStage++;
                 // A random angle from 0 to 359 degrees, so each impact sprite is turned a
                 // different way.
@@ -109,11 +109,11 @@ namespace RPGEngine.battle
                 Color impactColor;
                 if (id == BattleSpecialAttack.ID.NORMAL_LIAM_PUNCH)
                 {
-                    impactColor = new Color((byte)255, 20, 20, fade);
+                    impactColor = new Color((byte)255, 20, 20, (int)fade);
                 }
                 else
                 {
-                    impactColor = new Color((byte)60, 70, 255, fade);
+                    impactColor = new Color((byte)60, 70, 255, (int)fade);
                 }
 
                 // The sprite grows by 50 pixels per frame and rotates about its origin at (200,
@@ -126,7 +126,7 @@ namespace RPGEngine.battle
                 if (attackFrame < 12)
                 {
                     sb.End();
-                    sb.Begin(SpriteBlendMode.Additive);
+                    sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
                     sb.Draw(RPGEngine.overworld.WorldSpriteHashtable.GetSprite("torchflameglow"),
                         new Rectangle(impactPointX, impactPointY, 130, 130), null, Color.White, 0,
                         new Vector2(35, 35), SpriteEffects.None, 0);

@@ -28,7 +28,7 @@ namespace RPGEngine.cutscene
         private bool fadeOut;
         private bool isWhite;
 
-        public CutsceneScreenTransition(int frameDuration, bool isFadeOut, bool isWhite)
+        public CutsceneScreenTransition(int frameDuration, bool isFadeOut = false, bool isWhite = false)
         {
             duration = frameDuration;
             this.fadeOut = isFadeOut;

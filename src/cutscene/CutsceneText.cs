@@ -15,7 +15,7 @@ namespace RPGEngine.cutscene
         protected TextOverlay.Background textBg;
         protected string speaker;
 
-        public CutsceneText(TextOverlay.Background bg, string speakerName)
+        public CutsceneText(TextOverlay.Background bg, string speakerName = null)
         {
             writer = new TextWriter();
             done = false;

@@ -502,7 +502,7 @@ namespace RPGEngine.gamemenu
             BattleAlly currAlly = GlobalBattleHandler.getAlly(currentAllyIndex);
             if (isWeapon)
             {
-                ItemEquipment weapon = currAlly.getEquipWeapon();
+                string weapon = currAlly.getEquipWeapon();
                 if (weapon != null)
                 {
                     if (currAlly.getItemList().isFull())
@@ -519,7 +519,7 @@ namespace RPGEngine.gamemenu
             }
             else
             {
-                ItemEquipment armour = currAlly.getEquipArmour();
+                string armour = currAlly.getEquipArmour();
                 if (armour != null)
                 {
                     if (currAlly.getItemList().isFull())

@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
-using RPGEngine.graphics;
 using RPGEngine.cutscene;
 
 
@@ -72,7 +71,7 @@ namespace RPGEngine.gamemenu
 		{
 			RPGEngine.cutscene.ScreenTransitions.ensureWhitePixel(sb.GraphicsDevice);
 			RPGEngine.overworld.GlobalWorldMapHandler.Draw(gameTime, sb);
-			sb.Draw(RPGEngine.cutscene.ScreenTransitions.whitePixel, new Rectangle(0, 0, 1300, 800), new Color(0,0,0, alpha));
+			sb.Draw(RPGEngine.cutscene.ScreenTransitions.whitePixel, new Rectangle(0, 0, 1300, 800), new Color(0,0,0, (int)alpha));
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using RPGEngine.battle;
-using RPGEngine.characters;
 using RPGEngine.overworld;
 
 namespace RPGEngine.items

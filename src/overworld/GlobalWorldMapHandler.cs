@@ -12,7 +12,6 @@ using RPGEngine.audio;
 
 using RPGEngine.gamemenu;
 
-using RPGEngine.inventory;
 
 namespace RPGEngine.overworld
 {

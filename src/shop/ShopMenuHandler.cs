@@ -72,8 +72,8 @@ namespace RPGEngine.shop
 
         private const int itemsPerPage = 8;
 
-        private static Microsoft.Xna.Framework.Graphics.Color upArrowTint = new Microsoft.Xna.Framework.Graphics.Color(145, 190, 255);
-        private static Microsoft.Xna.Framework.Graphics.Color downArrowTint = new Microsoft.Xna.Framework.Graphics.Color(255, 110, 105);
+        private static Color upArrowTint = new Color(145, 190, 255);
+        private static Color downArrowTint = new Color(255, 110, 105);
    
         
         private static Microsoft.Xna.Framework.Graphics.Texture2D shopListBGTexture = null;
@@ -378,8 +378,8 @@ namespace RPGEngine.shop
 
             // Gains use the blue tint and losses the red, and the sign is drawn separately from
             // the absolute value.
-            Microsoft.Xna.Framework.Graphics.Color col = statDelta > 0 ? upArrowTint : downArrowTint;
-            sb.DrawString(TextWriterSpriteFont.font,    label,                                  new Vector2(xOffset, y), Microsoft.Xna.Framework.Graphics.Color.White);
+            Color col = statDelta > 0 ? upArrowTint : downArrowTint;
+            sb.DrawString(TextWriterSpriteFont.font,    label,                                  new Vector2(xOffset, y), Color.White);
             sb.DrawString(TextWriterSpriteFont.font,    (statDelta > 0?"+" : "-"),              new Vector2(xOffset+xDelta, y), col);
             sb.DrawString(TextWriterSpriteFont.font,    Math.Abs(statDelta).ToString(),         new Vector2(xOffset+xDelta+22, y), col);
 
@@ -409,7 +409,7 @@ namespace RPGEngine.shop
                 BattleAlly ally = GlobalBattleHandler.getAlly(i);
                 if (item.canBeWornBy(ally.getAllyType()))
                 {
-                    StatisticsPane.DrawCharacterIcon(sb, ally.getAllyType(), new Rectangle(150, 215+yOff, 115, 121), Microsoft.Xna.Framework.Graphics.Color.White, false);
+                    StatisticsPane.DrawCharacterIcon(sb, ally.getAllyType(), new Rectangle(150, 215+yOff, 115, 121), Color.White, false);
                     
                     string oldEquipName = (item.getActionType() == ItemBase.ItemAction.EQUIP_WEAPON ? ally.getEquipWeapon() : ally.getEquipArmour());
                     // An empty slot is compared against the item stored under the hash "nothing",
@@ -422,7 +422,7 @@ namespace RPGEngine.shop
                     oldEquipName = oldItem.getName();
                                                         
                     int xOff = 270;
-                    sb.DrawString(TextWriterSpriteFont.font, replacesStr+oldEquipName, new Vector2(xOff, 270 + yOff), Microsoft.Xna.Framework.Graphics.Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, replacesStr+oldEquipName, new Vector2(xOff, 270 + yOff), Color.White);
 
                     
                     // A positive value means the new item raises the stat compared with what is
@@ -440,7 +440,7 @@ namespace RPGEngine.shop
             // yOff is still zero only when no party member qualified.
             if (yOff == 0)
             {
-                sb.DrawString(TextWriterSpriteFont.font, @"Nobody in your party can equip this.", new Vector2(230, 270), Microsoft.Xna.Framework.Graphics.Color.White);
+                sb.DrawString(TextWriterSpriteFont.font, @"Nobody in your party can equip this.", new Vector2(230, 270), Color.White);
             }
         }
 
@@ -452,17 +452,17 @@ namespace RPGEngine.shop
             {
                 currentMoneyBGTexture = GlobalBattleHandler.generateBoxTexture(sb.GraphicsDevice, 250, 70);
             }
-            sb.Draw(currentMoneyBGTexture, new Rectangle(X,Y,250,70), Microsoft.Xna.Framework.Graphics.Color.White);
+            sb.Draw(currentMoneyBGTexture, new Rectangle(X,Y,250,70), Color.White);
             // The money turns red when the highlighted price is more than the party holds. A
             // purchaseAmount of 0 keeps it white.
-            sb.DrawString(TextWriterSpriteFont.font, "£ "+StaticGameVariables.getMoney(), new Vector2(X+15, Y+10), StaticGameVariables.getMoney() >= purchaseAmount ?  Microsoft.Xna.Framework.Graphics.Color.White : Microsoft.Xna.Framework.Graphics.Color.Red);        
+            sb.DrawString(TextWriterSpriteFont.font, "£ "+StaticGameVariables.getMoney(), new Vector2(X+15, Y+10), StaticGameVariables.getMoney() >= purchaseAmount ?  Color.White : Color.Red);        
         }
 
 
         public static void DrawAllyItemList(BattleAlly ally, GameTime gameTime, Microsoft.Xna.Framework.Graphics.SpriteBatch sb, int X, int Y)
         {
             // The name is centred across a 640 px wide column that starts at X.
-            sb.DrawString(TextWriterSpriteFont.font, ally.getName(), new Vector2(X + (640 - TextWriterSpriteFont.font.MeasureString(ally.getName()).X) / 2, Y), Microsoft.Xna.Framework.Graphics.Color.White);
+            sb.DrawString(TextWriterSpriteFont.font, ally.getName(), new Vector2(X + (640 - TextWriterSpriteFont.font.MeasureString(ally.getName()).X) / 2, Y), Color.White);
             ally.getItemList().Draw(gameTime, sb, new Vector2(X, Y + 60));
         }
 
@@ -474,7 +474,7 @@ namespace RPGEngine.shop
             {
                 shopListBGTexture = GlobalBattleHandler.generateBoxTexture(sb.GraphicsDevice, 730, 430);
             }
-            sb.Draw(shopListBGTexture, new Rectangle(X, Y, 730, 430), Microsoft.Xna.Framework.Graphics.Color.White);
+            sb.Draw(shopListBGTexture, new Rectangle(X, Y, 730, 430), Color.White);
         }
         
         public static void Draw(GameTime gameTime, Microsoft.Xna.Framework.Graphics.SpriteBatch sb)
@@ -493,7 +493,7 @@ namespace RPGEngine.shop
             {
                 GlobalBattleHandler.regenerateCommentaryBox(sb.GraphicsDevice);
             }
-            sb.Draw(GlobalBattleHandler.commentaryBox, new Microsoft.Xna.Framework.Rectangle(150, 70, 1000, 110), Microsoft.Xna.Framework.Graphics.Color.White);
+            sb.Draw(GlobalBattleHandler.commentaryBox, new Microsoft.Xna.Framework.Rectangle(150, 70, 1000, 110), Color.White);
 
             DrawShopBackground(sb, 150, 200);
 
@@ -510,18 +510,18 @@ namespace RPGEngine.shop
             switch (currentState)
             {
                 case ShopMenuState.CHOOSE_ACTION:
-                    sb.DrawString(TextWriterSpriteFont.font, buyStr, new Vector2(230, 220), Microsoft.Xna.Framework.Graphics.Color.White);
-                    sb.DrawString(TextWriterSpriteFont.font, sellStr, new Vector2(230, 270), Microsoft.Xna.Framework.Graphics.Color.White);
-                    sb.DrawString(TextWriterSpriteFont.font, leaveStr, new Vector2(230, 320), Microsoft.Xna.Framework.Graphics.Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, buyStr, new Vector2(230, 220), Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, sellStr, new Vector2(230, 270), Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, leaveStr, new Vector2(230, 320), Color.White);
 
-                    sb.Draw(WorldSpriteHashtable.GetSprite("selectarrow"), new Rectangle(180, 235 + 50 * actionSelectedIndex, 20, 22), Microsoft.Xna.Framework.Graphics.Color.White);
+                    sb.Draw(WorldSpriteHashtable.GetSprite("selectarrow"), new Rectangle(180, 235 + 50 * actionSelectedIndex, 20, 22), Color.White);
 
                     switch (actionSelectedIndex)
                     {
-                        case 0: sb.DrawString(TextWriterSpriteFont.font, buyCountPrefix+itemsForSale.Count+buyCountSuffix, GameMenuHandler.line1Location, Microsoft.Xna.Framework.Graphics.Color.White); break;
-                        case 1: sb.DrawString(TextWriterSpriteFont.font, sellSubStr, GameMenuHandler.line1Location, Microsoft.Xna.Framework.Graphics.Color.White); break;
-                        case 2: sb.DrawString(TextWriterSpriteFont.font, leaveSubStr1, GameMenuHandler.line1Location, Microsoft.Xna.Framework.Graphics.Color.White); 
-                                sb.DrawString(TextWriterSpriteFont.font, leaveSubStr2, GameMenuHandler.line2Location, Microsoft.Xna.Framework.Graphics.Color.White); break;
+                        case 0: sb.DrawString(TextWriterSpriteFont.font, buyCountPrefix+itemsForSale.Count+buyCountSuffix, GameMenuHandler.line1Location, Color.White); break;
+                        case 1: sb.DrawString(TextWriterSpriteFont.font, sellSubStr, GameMenuHandler.line1Location, Color.White); break;
+                        case 2: sb.DrawString(TextWriterSpriteFont.font, leaveSubStr1, GameMenuHandler.line1Location, Color.White); 
+                                sb.DrawString(TextWriterSpriteFont.font, leaveSubStr2, GameMenuHandler.line2Location, Color.White); break;
                     }
 
                 break;
@@ -530,8 +530,8 @@ namespace RPGEngine.shop
 
                 case ShopMenuState.CHOOSE_ITEM:
                 {
-                    sb.DrawString(TextWriterSpriteFont.font, selectedItem.getDescriptionLine1(), GameMenuHandler.line1Location, Microsoft.Xna.Framework.Graphics.Color.White);
-                    sb.DrawString(TextWriterSpriteFont.font, selectedItem.getDescriptionLine2(), GameMenuHandler.line2Location, Microsoft.Xna.Framework.Graphics.Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, selectedItem.getDescriptionLine1(), GameMenuHandler.line1Location, Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, selectedItem.getDescriptionLine2(), GameMenuHandler.line2Location, Color.White);
 
                     // Draws at most one page, starting at topItemIndex. This reuses selectedItem,
                     // so later code in this case sees the last drawn row and not the highlighted
@@ -543,14 +543,14 @@ namespace RPGEngine.shop
                             break;
                         }
                         selectedItem = ItemLookupTable.lookupItem(itemsForSale[i+topItemIndex]);
-                        Microsoft.Xna.Framework.Graphics.Color itemCol = StaticGameVariables.canAfford(selectedItem.getPurchasePrice()) ? Microsoft.Xna.Framework.Graphics.Color.White : Microsoft.Xna.Framework.Graphics.Color.Gray;
+                        Color itemCol = StaticGameVariables.canAfford(selectedItem.getPurchasePrice()) ? Color.White : Color.Gray;
                         sb.DrawString(TextWriterSpriteFont.font, selectedItem.getName(), new Vector2(220, 210 + 50 * i), itemCol);                        
                         sb.DrawString(TextWriterSpriteFont.font, selectedItem.getPurchasePrice().ToString(), new Vector2(710, 210 + 50 * i), itemCol);
 
 
                         if (i + topItemIndex == itemSelectedIndex)
                         {
-                            sb.Draw(WorldSpriteHashtable.GetSprite("selectarrow"), new Rectangle(185, 225 + 50 * i, 20, 22), Microsoft.Xna.Framework.Graphics.Color.White);
+                            sb.Draw(WorldSpriteHashtable.GetSprite("selectarrow"), new Rectangle(185, 225 + 50 * i, 20, 22), Color.White);
                         }
                     }
 
@@ -558,12 +558,12 @@ namespace RPGEngine.shop
                     // when items are hidden below.
                     if (topItemIndex != 0)
                     {
-                        sb.Draw(WorldSpriteHashtable.GetSprite("shop-stat-arrow"), new Rectangle(840, 220, 20, 30), Microsoft.Xna.Framework.Graphics.Color.White);
+                        sb.Draw(WorldSpriteHashtable.GetSprite("shop-stat-arrow"), new Rectangle(840, 220, 20, 30), Color.White);
                     }
 
                     if (itemsForSale.Count > topItemIndex + itemsPerPage)
                     {
-                        sb.Draw(WorldSpriteHashtable.GetSprite("shop-stat-arrow"), new Rectangle(840, 580, 20, 30), null, Microsoft.Xna.Framework.Graphics.Color.White, 0,  Vector2.Zero, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipVertically, 0);
+                        sb.Draw(WorldSpriteHashtable.GetSprite("shop-stat-arrow"), new Rectangle(840, 580, 20, 30), null, Color.White, 0,  Vector2.Zero, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipVertically, 0);
                     }
                 }
                 break;
@@ -574,8 +574,8 @@ namespace RPGEngine.shop
                     // The cast holds because CHECK_EQUIP is only entered for EQUIP_ARMOUR or
                     // EQUIP_WEAPON items.
                     ItemEquip itemData = (ItemEquip)selectedItem;
-                    sb.DrawString(TextWriterSpriteFont.font, wantStrPrefix + itemData.getName() + wantStrSuffix, GameMenuHandler.line1Location, Microsoft.Xna.Framework.Graphics.Color.White);
-                    sb.DrawString(TextWriterSpriteFont.font, equipCompareStr, GameMenuHandler.line2Location, Microsoft.Xna.Framework.Graphics.Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, wantStrPrefix + itemData.getName() + wantStrSuffix, GameMenuHandler.line1Location, Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, equipCompareStr, GameMenuHandler.line2Location, Color.White);
 
                     DrawEquipDetails(sb, itemData);
 
@@ -587,27 +587,27 @@ namespace RPGEngine.shop
 
                 case ShopMenuState.WHO_TAKES_IT:
                 {
-                    sb.DrawString(TextWriterSpriteFont.font, wantStrPrefix + selectedItem.getName() + wantStrSuffix, GameMenuHandler.line1Location, Microsoft.Xna.Framework.Graphics.Color.White);
-                    sb.DrawString(TextWriterSpriteFont.font, whoWillTake, GameMenuHandler.line2Location, Microsoft.Xna.Framework.Graphics.Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, wantStrPrefix + selectedItem.getName() + wantStrSuffix, GameMenuHandler.line1Location, Color.White);
+                    sb.DrawString(TextWriterSpriteFont.font, whoWillTake, GameMenuHandler.line2Location, Color.White);
                     for (int i = 0; i < GlobalBattleHandler.getAllyLength(true); i++)
                     {
                         BattleAlly ally = GlobalBattleHandler.getAlly(i);
                         // Bag space equals the fixed maximum minus the current count. An ally with
                         // zero space is greyed out and cannot be picked.
                         int spaceLeft = PlayerItemList.getMaxItems() - ally.getItemList().getItemCount();
-                        Microsoft.Xna.Framework.Graphics.Color col = spaceLeft == 0 ? Microsoft.Xna.Framework.Graphics.Color.Gray : Microsoft.Xna.Framework.Graphics.Color.White;
+                        Color col = spaceLeft == 0 ? Color.Gray : Color.White;
                         sb.DrawString(TextWriterSpriteFont.font, ally.getName() + canCarrySuffix, new Vector2(230, 220 + 95*i), col);
                         sb.DrawString(TextWriterSpriteFont.font, (spaceLeft).ToString() + moreItemsSuffix, new Vector2(260, 260 + 95*i), col);
                     }
-                    sb.Draw(WorldSpriteHashtable.GetSprite("selectarrow"), new Rectangle(185, 235 + 95 * allySelectedIndex, 20, 22), Microsoft.Xna.Framework.Graphics.Color.White);
+                    sb.Draw(WorldSpriteHashtable.GetSprite("selectarrow"), new Rectangle(185, 235 + 95 * allySelectedIndex, 20, 22), Color.White);
 
                     
                 }
                 break;
 
             case ShopMenuState.CONDUCT_PURCHASE:
-                sb.DrawString(TextWriterSpriteFont.font, thankYouStr, GameMenuHandler.line1Location, Microsoft.Xna.Framework.Graphics.Color.White);
-                sb.DrawString(TextWriterSpriteFont.font, equipReminderStr, GameMenuHandler.line2Location, Microsoft.Xna.Framework.Graphics.Color.White);
+                sb.DrawString(TextWriterSpriteFont.font, thankYouStr, GameMenuHandler.line1Location, Color.White);
+                sb.DrawString(TextWriterSpriteFont.font, equipReminderStr, GameMenuHandler.line2Location, Color.White);
 
 
                 // Shows the bag of the ally who just received the purchase.

@@ -1,6 +1,5 @@
 using RPGEngine.cutscene;
 using RPGEngine.overworld.objects;
-using RPGEngine.overworld.controls;
 using Microsoft.Xna.Framework;
 namespace RPGEngine.overworld.mapgeneration
 {

@@ -5,10 +5,8 @@ using Microsoft.Xna.Framework.Graphics;
 using RPGEngine.overworld.objects;
 using RPGEngine.cutscene;
 using RPGEngine.misc;
-using RPGEngine.cheats;
 using RPGEngine.audio;
 using RPGEngine.battle;
-using RPGEngine.golf;
 using RPGEngine;
 using RPGEngine.overworld;
 

@@ -1357,10 +1357,10 @@ namespace RPGEngine.overworld.mapgeneration
             new WorldMapColourPainter(layerZero, new Rectangle(13, 1, 5, 4), outdoorFloorColour);
 
             // rocks and stuff
-            new WorldMapRock(layerTwo, 10, 10, 3, cliffColour: outdoorCliffColour);
-            new WorldMapRock(layerTwo, 13, 9, 1, cliffColour: outdoorCliffColour);
-            new WorldMapRock(layerTwo, 17, 3, 2, cliffColour: outdoorCliffColour);
-            new WorldMapRock(layerTwo, 10, 17, 2, cliffColour: outdoorCliffColour);
+            new WorldMapRock(layerTwo, 10, 10, 3, rockColour: outdoorCliffColour);
+            new WorldMapRock(layerTwo, 13, 9, 1, rockColour: outdoorCliffColour);
+            new WorldMapRock(layerTwo, 17, 3, 2, rockColour: outdoorCliffColour);
+            new WorldMapRock(layerTwo, 10, 17, 2, rockColour: outdoorCliffColour);
 
             // exits
             new WorldMapStairsDown(layerOne, 5, 18);

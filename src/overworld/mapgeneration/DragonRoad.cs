@@ -515,7 +515,7 @@ namespace RPGEngine.overworld.mapgeneration
                 // exists on the map.
                 if (StaticGameVariables.variables.bDragonStatueGone) return; //nothing to see here :P
                 sb.Draw(WorldSpriteHashtable.GetSprite("dragonstatue"),
-                    pixelBounds, new Color(255, 255, 255, alpha));
+                    pixelBounds, new Color(255, 255, 255, (int)alpha));
             }
 
             public override void Update(GameTime gameTime)

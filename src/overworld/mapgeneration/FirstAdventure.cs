@@ -10,11 +10,7 @@ using RPGEngine.battle;
 using RPGEngine.misc;
 using RPGEngine.overworld;
 using RPGEngine.overworld.objects;
-using RPGEngine.overworld.interactons;
-using RPGEngine.overworld.objects.backgroundobjects;
-using RPGEngine.overworld.objects.characters;
 using RPGEngine.cutscene;
-using RPGEngine.overworld.objects.backgroundobjects.solid;
 
 
 namespace RPGEngine.overworld.mapgeneration

@@ -147,8 +147,8 @@ namespace RPGEngine.overworld.mapgeneration
                         // This line mixes colours, so it is built piece by piece instead of with
                         // addSimpleLine.
                         TextWriterLine line = new TextWriterLine();
-                        line.Add(new ColourText(Microsoft.Xna.Framework.Graphics.Color.Tomato, "buy the full game"));
-                        line.Add(new ColourText(Microsoft.Xna.Framework.Graphics.Color.White, "? Or he went out for"));
+                        line.Add(new ColourText(Microsoft.Xna.Framework.Color.Tomato, "buy the full game"));
+                        line.Add(new ColourText(Microsoft.Xna.Framework.Color.White, "? Or he went out for"));
                         nvlCutscene.addComplexLine(line);
 
                         nvlCutscene.addSimpleLine("a cigarette...");

@@ -1648,7 +1648,7 @@ namespace RPGEngine.overworld.mapgeneration
 
             //And the SECRET! (and treasure chest)
             new WorldMapHauntedHouseSecretDon(haunt_house_secret_surface, 6, 3);
-            new WorldMapTreasureChest(haunt_house_secret_surface, 6, 4, TreasureChestID.GALVIVEX_SECRET_TWP6502, "dilbertmadethese");
+            new WorldMapTreasureChest(haunt_house_secret_surface, 6, 4, TreasureChestID.OTHO_SECRET_TWP6502, "dilbertmadethese");
 
             //Exit
             new WorldMapTransition(haunt_house_secret_objs, 12, 5, MapID.HAUNTED_HOUSE_THEATRE, 3, 3, CharacterMovement.Direction.RIGHT); //Back

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using RPGEngine.overworld.objects;
 using RPGEngine.cutscene;
-using RPGEngine.graphics;
 using RPGEngine.battle;
 using RPGEngine.misc;
 using RPGEngine.audio;
@@ -964,7 +963,7 @@ namespace RPGEngine.overworld.mapgeneration
 					cs1.addSimpleLine ("with one more familiar face.");
 					cs1.addSimpleLine ("");
 					
-					TextWriterLine twl = new TextWriterLine ();
+					twl = new TextWriterLine ();
 					twl.Add (new ColourText (Color.White, "This person is held captive in "));
 					twl.Add (new ColourText (Color.Tomato, "Otho Mansion"));
 					twl.Add (new ColourText (Color.White, ", "));
@@ -1034,7 +1033,7 @@ namespace RPGEngine.overworld.mapgeneration
 					addToScene (new RemoveExclamScene ());
 					
 					CutsceneText cm = new CutsceneText (TextOverlay.Background.ALLY1_BG, "Liam");
-					TextWriterLine twl = new TextWriterLine ();
+					twl = new TextWriterLine ();
 					twl.Add (new ColourText( GlobalCutsceneHandler.mariaTextColour, "Maria"));
 					twl.Add (new ColourText (Color.White, "!"));
 					cm.addComplexLine (twl);

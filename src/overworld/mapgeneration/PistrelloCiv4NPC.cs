@@ -1,6 +1,5 @@
 using RPGEngine.cutscene;
 using RPGEngine.overworld.objects;
-using RPGEngine.overworld.controls;
 namespace RPGEngine.overworld.mapgeneration
 {
 	/// <summary>

@@ -6,7 +6,6 @@ using RPGEngine.misc;
 using RPGEngine.battle;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using RPGEngine.behaviours;
 namespace RPGEngine.overworld.mapgeneration
 {
     /// <summary>

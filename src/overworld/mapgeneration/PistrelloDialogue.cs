@@ -1,19 +1,8 @@
 using RPGEngine.overworld;
-using RPGEngine.overworld.data;
-using RPGEngine.overworld.mapswrapper;
 using RPGEngine.overworld.mapgeneration;
-using RPGEngine.overworld.traps;
-using RPGEngine.resources;
-using RPGEngine.overworld.misc;
 using RPGEngine.misc;
 using RPGEngine.overworld.objects;
-using RPGEngine.overworld.systems;
-using RPGEngine.overworld.items;
-using RPGEngine.overworld.battle;
 using RPGEngine.cutscene;
-using RPGEngine.overworld.battle.enemies;
-using RPGEngine.overworld.battle.allies;
-using RPGEngine.overworld.items.keyitems;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;

@@ -3,9 +3,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using RPGEngine.cutscene;
 using RPGEngine.overworld.objects;
-using RPGEngine.overworld.tilesets;
 using RPGEngine.misc;
-using RPGEngine.battle.enemy;
 
 namespace RPGEngine.overworld.mapgeneration
 {

@@ -1,5 +1,4 @@
 using Microsoft.Xna.Framework.Graphics;
-using RPGEngine.overworld.testmap;
 using Microsoft.Xna.Framework;
 
 namespace RPGEngine.overworld.mapgeneration

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Graphics;
 using RPGEngine.audio;
 using RPGEngine.battle;
 using RPGEngine.cutscene;
-using RPGEngine.main;
 using RPGEngine.misc;
 using RPGEngine.overworld.objects;
 using System;

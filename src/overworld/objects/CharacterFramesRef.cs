@@ -1,5 +1,4 @@
 using RPGEngine.battle;
-using RPGEngine.main;
 
 namespace RPGEngine.overworld.objects
 {

@@ -6,8 +6,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using RPGEngine.bestiary;
-using RPGEngine.characters;
 using RPGEngine.items;
 using RPGEngine.misc;
 

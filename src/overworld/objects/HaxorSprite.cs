@@ -27,7 +27,7 @@ namespace RPGEngine.overworld.objects
 			// The base query runs first for its own handling, but its result is ignored and the
 			// showdown cutscene always starts.
 			base.doQueryOnTile(X, Y, queryFrom);
-			GlobalCutsceneHandler.startTopLevelCutscene(new HaxorCastle.FinalShowdownCutscene());
+			GlobalCutsceneHandler.startTopLevelCutscene(new mapgeneration.HaxorCastle.FinalShowdownCutscene());
 			return true;
 		}
 
@@ -59,7 +59,7 @@ namespace RPGEngine.overworld.objects
 				{
 					// draw the glow effect
 					sb.End();
-					sb.Begin(SpriteBlendMode.Additive);
+					sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 					// Growth mixes a wobble with steady growth, for example glowFrame 60 gives
 					// 14*sin(40) + 20 ≈ 30 px.
 					int growx = (int)(14 * Math.Sin(glowFrame - 20) + (glowFrame - 20)/2);

@@ -30,6 +30,17 @@ namespace RPGEngine.overworld.objects
             }
         }
 
+        /// <summary>
+        /// The stain shapes, drawn with the one stain sprite: the stretched one is flipped
+        /// horizontally.
+        /// </summary>
+        public enum BloodStain { BIG_CIRCLE_8X8 = 0, STRETCH_WESTTOEAST_16x16 = 1 }
+
+        public WorldMapCaveFloorStain(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, BloodStain shape, Color colour)
+            : this(layer, topLeftPtX, topLeftPtY, (int)shape, colour)
+        {
+        }
+
         public override WorldMapCollision.Type getCollisionOnTile(int X, int Y)
         {
             return WorldMapCollision.Type.OPEN;

@@ -101,7 +101,7 @@ namespace RPGEngine.overworld.objects
          * move is based on bounding box starting at an x,y offset.  
          * Move will check if there's collision with the bounds in the direction of movement.
          */
-        public void MoveYPosition(int deltaY, bool movesScreen)
+        public void MoveYPosition(int deltaY, bool movesScreen = false)
         {
             // Only one move at a time; the stretched rectangle and cached sizes would be
             // overwritten otherwise.
@@ -136,7 +136,7 @@ namespace RPGEngine.overworld.objects
                 movePixelsRectOffset = movePixelsRemaining;
         }
 
-        public void MoveXPosition(int deltaX, bool movesScreen)
+        public void MoveXPosition(int deltaX, bool movesScreen = false)
         {
             if (isMoving)
                 throw new Exception("Attempted to move a sprite while it is already moving");

@@ -17,8 +17,13 @@ namespace RPGEngine.overworld.objects
       int size;
       WorldMapCollision.Type walkType;
 
+      public WorldMapCliffFaceBack(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, int size)
+         : this(layer, topLeftPtX, topLeftPtY, size, Color.Black)
+      {
+      }
+
       public WorldMapCliffFaceBack(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, int size,
-         Color topEdgeColour, WorldMapCollision.Type walkType) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, size, 1))
+         Color topEdgeColour, WorldMapCollision.Type walkType = WorldMapCollision.Type.BLOCKED) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, size, 1))
       {
          numberOfTiles = size;
          topFaceColour = topEdgeColour;

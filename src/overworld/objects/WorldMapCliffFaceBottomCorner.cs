@@ -16,6 +16,11 @@ namespace RPGEngine.overworld.objects
       Color cliffColour;
       Color topFaceColour;
 
+      public WorldMapCliffFaceBottomCorner(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, bool edgeOnLeft, Color cliffFaceColour)
+         : this(layer, topLeftPtX, topLeftPtY, edgeOnLeft, cliffFaceColour, Color.Black)
+      {
+      }
+
       public WorldMapCliffFaceBottomCorner(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, bool edgeOnLeft,
          Color cliffFaceColour, Color topEdgeColour) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, 1, 1))
       {

@@ -15,6 +15,11 @@ namespace RPGEngine.overworld.objects
       Color cliffColour;
       Color topFaceColour;
 
+      public WorldMapCliffFaceFront(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, int size, Color cliffFaceColour)
+         : this(layer, topLeftPtX, topLeftPtY, size, cliffFaceColour, Color.Black)
+      {
+      }
+
       public WorldMapCliffFaceFront(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, int size,
          Color cliffFaceColour, Color topEdgeColour) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, size, 1))
       {

@@ -17,8 +17,13 @@ namespace RPGEngine.overworld.objects
       int size;
       WorldMapCollision.Type walkType;
 
+      public WorldMapCliffFaceSide(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, int size, bool edgeOnLeft)
+         : this(layer, topLeftPtX, topLeftPtY, size, edgeOnLeft, Color.Black)
+      {
+      }
+
       public WorldMapCliffFaceSide(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, int size,
-         bool edgeOnLeft, Color topEdgeColour, WorldMapCollision.Type walkType) : 
+         bool edgeOnLeft, Color topEdgeColour, WorldMapCollision.Type walkType = WorldMapCollision.Type.BLOCKED) : 
       base(layer, new Rectangle(topLeftPtX, topLeftPtY, 1, size))
       {
          this.edgeOnLeft = edgeOnLeft;

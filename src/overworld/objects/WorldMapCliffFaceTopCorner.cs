@@ -16,8 +16,13 @@ namespace RPGEngine.overworld.objects
       Color topFaceColour;
       WorldMapCollision.Type walkType;
 
+      public WorldMapCliffFaceTopCorner(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, bool edgeOnLeft = false)
+         : this(layer, topLeftPtX, topLeftPtY, edgeOnLeft, Color.Black)
+      {
+      }
+
       public WorldMapCliffFaceTopCorner(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, bool edgeOnLeft,
-         Color topEdgeColour, WorldMapCollision.Type walkType) : 
+         Color topEdgeColour, WorldMapCollision.Type walkType = WorldMapCollision.Type.BLOCKED) : 
       base(layer, new Rectangle(topLeftPtX, topLeftPtY, 1, 1))
       {
          this.edgeOnLeft = edgeOnLeft;

@@ -16,7 +16,7 @@ namespace RPGEngine.overworld.objects
       WorldMapCollision.Type collisionType;
 
       public WorldMapColourPainter(WorldMapLayer layer, Rectangle dimensions, Color colour,
-         WorldMapCollision.Type collision) : base(layer, dimensions)
+         WorldMapCollision.Type collision = WorldMapCollision.Type.OPEN) : base(layer, dimensions)
       {
          paintColour = colour;
          collisionType = collision;

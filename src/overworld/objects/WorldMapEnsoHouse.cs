@@ -17,7 +17,7 @@ namespace RPGEngine.overworld.objects
 		/// <summary>
 		/// The house covers 5 x 3 tiles starting at the given top-left tile.
 		/// </summary>
-		public WorldMapEnsoHouse(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, bool hasRoof, bool isBlocked) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, 5, 3)) {
+		public WorldMapEnsoHouse(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, bool hasRoof, bool isBlocked = false) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, 5, 3)) {
 			roof = hasRoof;
 			locked = isBlocked;
 		}

@@ -25,7 +25,7 @@ namespace RPGEngine.overworld.objects
             sb.Draw(WorldSpriteHashtable.GetSprite("glowmushrooms"), new Rectangle(pixelBounds.X + 20, pixelBounds.Y + 30, 41, 32), Color.White);
 
             sb.End();
-            sb.Begin(SpriteBlendMode.Additive);
+            sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
             Color color = new Color(100, 150, 255);
             sb.Draw(WorldSpriteHashtable.GetSprite("torchflameglow"),
                 pixelBounds, color);

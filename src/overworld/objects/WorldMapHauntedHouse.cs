@@ -98,7 +98,7 @@ namespace RPGEngine.overworld.objects
 		    sb.End();
 		    // The glow needs additive blending, which requires a new batch; this ends and restarts
 		    // the batch the caller already began.
-		    sb.Begin(SpriteBlendMode.Additive);
+		    sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
             sb.Draw(WorldSpriteHashtable.GetSprite("torchflameglow"),
                     new Rectangle(pixelBounds.X + 285,
                                   pixelBounds.Y + 380,

@@ -16,7 +16,7 @@ namespace RPGEngine.overworld.objects
 	    private bool isEnd;
 		private bool isFlipped;
 
-		public WorldMapHauntedHouseFenceHoriz(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, bool isEnd, bool isFlipped) :
+		public WorldMapHauntedHouseFenceHoriz(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, bool isEnd, bool isFlipped = false) :
 			base(layer, new Rectangle(topLeftPtX, topLeftPtY, 1, 2))
 		{
 	        this.isEnd = isEnd;

@@ -75,7 +75,7 @@ namespace RPGEngine.overworld.objects
 				sb.End();
 				// The additive batch runs only while the light is on, so a dark lamp costs no
 				// extra batch restart.
-				sb.Begin(SpriteBlendMode.Additive);
+				sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 				sb.Draw(WorldSpriteHashtable.GetSprite("torchflameglow"),
 						new Rectangle(pixelBounds.X + 15,
 									  pixelBounds.Y - 3,

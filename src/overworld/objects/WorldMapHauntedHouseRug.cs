@@ -1,8 +1,6 @@
 using System;
 
 using RPGEngine.cutscene;
-using RPGEngine.dialogue;
-using RPGEngine.overworld.objects.npc;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -41,10 +39,10 @@ namespace RPGEngine.overworld.objects
             Color c = Color.Gold;
             // Translucent gold bands, 7 pixels wide and inset 14 pixels, sit one pixel outside the
             // solid lines on every side to soften them.
-            sb.Draw(ScreenTransitions.whitePixel, new Rectangle(pixelBounds.X+14, pixelBounds.Y+15, 7, pixelBounds.Height-30), new Color(c.R, c.G, c.B, 150));
-            sb.Draw(ScreenTransitions.whitePixel, new Rectangle(pixelBounds.X + pixelBounds.Width - 21, pixelBounds.Y + 15, 7, pixelBounds.Height - 30), new Color(c.R, c.G, c.B, 150));
-            sb.Draw(ScreenTransitions.whitePixel, new Rectangle(pixelBounds.X+15, pixelBounds.Y+14, pixelBounds.Width-30, 7), new Color(c.R, c.G, c.B, 150));
-            sb.Draw(ScreenTransitions.whitePixel, new Rectangle(pixelBounds.X+15, pixelBounds.Y+pixelBounds.Height-21, pixelBounds.Width-30, 7), new Color(c.R, c.G, c.B, 150));
+            sb.Draw(ScreenTransitions.whitePixel, new Rectangle(pixelBounds.X+14, pixelBounds.Y+15, 7, pixelBounds.Height-30), new Color((int)c.R, c.G, c.B, 150));
+            sb.Draw(ScreenTransitions.whitePixel, new Rectangle(pixelBounds.X + pixelBounds.Width - 21, pixelBounds.Y + 15, 7, pixelBounds.Height - 30), new Color((int)c.R, c.G, c.B, 150));
+            sb.Draw(ScreenTransitions.whitePixel, new Rectangle(pixelBounds.X+15, pixelBounds.Y+14, pixelBounds.Width-30, 7), new Color((int)c.R, c.G, c.B, 150));
+            sb.Draw(ScreenTransitions.whitePixel, new Rectangle(pixelBounds.X+15, pixelBounds.Y+pixelBounds.Height-21, pixelBounds.Width-30, 7), new Color((int)c.R, c.G, c.B, 150));
             // Solid 5-pixel gold lines inset 15 pixels. A rectangle under 30 pixels on a side
             // gives a zero or negative length here.
             sb.Draw(ScreenTransitions.whitePixel, new Rectangle(pixelBounds.X + 15, pixelBounds.Y + 15, 5, pixelBounds.Height - 30), c);

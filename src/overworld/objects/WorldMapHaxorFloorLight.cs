@@ -45,7 +45,7 @@ namespace RPGEngine.overworld.objects
 			sb.End();
 			// The batch is restarted with additive blending for the glow, then restarted with
 			// default settings so later objects draw normally.
-			sb.Begin(SpriteBlendMode.Additive);
+			sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 			sb.Draw(WorldSpriteHashtable.GetSprite("torchflameglow"), pixelBounds,
 				StaticUtilities.colourInterpolation(lightTint, Color.Black, interpol));
 			sb.End();

@@ -109,6 +109,16 @@ namespace RPGEngine.overworld.objects
 				yOffsets[i] += 3;
 		}
 
+		/// <summary>
+		/// Picks character i's standing sprite for its current facing (0 down, 1 left, 2 up,
+		/// 3 right), so the four facings in turn make a full spin.
+		/// </summary>
+		private void setDirectionForInt(int i)
+		{
+			spriteNames[i] = new string[] { "player", "liam", "josh", "maria" }[i] + "-"
+				+ new string[] { "down", "left", "up", "right" }[faceDirs[i]] + "-1";
+		}
+
 		public override void Draw(GameTime gameTime, SpriteBatch sb, Rectangle pixelBounds)
 		{
 			sb.Draw(WorldSpriteHashtable.GetSprite(spriteNames[0]),

@@ -200,7 +200,7 @@ namespace RPGEngine.overworld.objects
         private bool isMoving;
         private Point moveTo;
 
-        public CutsceneInnHeal(Point? moveTo)
+        public CutsceneInnHeal(Point? moveTo = null)
         {
             this.isMoving = moveTo.HasValue;
             if (isMoving)

@@ -37,14 +37,14 @@ namespace RPGEngine.overworld.objects {
                     pixelBounds.X + 10,
                     pixelBounds.Y + 160,
                     65, 22
-                 ), Microsoft.Xna.Framework.Graphics.Color.White); ;
+                 ), Color.White); ;
             sb.Draw(
                 WorldSpriteHashtable.GetSprite("innplant"),
                 new Rectangle(
                     pixelBounds.X + 7,
                     pixelBounds.Y + 55,
                     74, 124
-                ), Microsoft.Xna.Framework.Graphics.Color.White);
+                ), Color.White);
         }
         #endregion
     }

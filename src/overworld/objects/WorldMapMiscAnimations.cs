@@ -179,7 +179,7 @@ namespace RPGEngine.overworld.objects
 		                r = new Rectangle(pixelBounds.X + 90 - i, pixelBounds.Y, 1, 95);
                         break;
                 }
-                sb.Draw(ScreenTransitions.whitePixel, r, new Color(255, 255, 255, (byte)opacity));
+                sb.Draw(ScreenTransitions.whitePixel, r, new Color(255, 255, 255, (int)(byte)opacity));
                 i++;
             }
 		}
@@ -281,7 +281,7 @@ namespace RPGEngine.overworld.objects
 	public class WorldMapInvisibleWall : WorldMapObject
 	{
 	    private WorldMapCollision.Type wallType;
-		public WorldMapInvisibleWall(WorldMapLayer layer, Rectangle dimensions, WorldMapCollision.Type wallType) : base(layer, dimensions)
+		public WorldMapInvisibleWall(WorldMapLayer layer, Rectangle dimensions, WorldMapCollision.Type wallType = WorldMapCollision.Type.BLOCKED) : base(layer, dimensions)
 		{
 		    this.wallType = wallType;
 		}

@@ -21,7 +21,7 @@ namespace RPGEngine.overworld.objects
 
         // constructor
         public WorldMapNonPlayerObject(WorldMapLayer layer, int tilePosX, int tilePosY, 
-            WorldMapCharacterFrames frames, bool wander)
+            WorldMapCharacterFrames frames, bool wander = false)
             : base(layer, new Rectangle(tilePosX, tilePosY, 1, 1), frames)
         {
             doesWander = wander;

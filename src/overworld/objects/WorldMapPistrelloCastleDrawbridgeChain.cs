@@ -3,7 +3,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
-using RPGEngine.overworld.objects.npc.animal;
 
 using RPGEngine.cutscene;
 

@@ -3,11 +3,7 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using RPGEngine.inventory;
 using RPGEngine.misc;
-using RPGEngine.characters;
-using RPGEngine.core;
-using RPGEngine.overworld.layers;
 using RPGEngine.cutscene;
 
 namespace RPGEngine.overworld.objects
@@ -362,7 +358,7 @@ namespace RPGEngine.overworld.objects
                 sb.Draw(WorldSpriteHashtable.GetSprite("smokeballcloud1"),
                     new Rectangle(pixelBounds.X + 40, pixelBounds.Y - frame * 3, 5 + frame, 5 + frame),
                     null,
-                    new Color(220, 70, 245, (byte)Math.Max(0, 255 - frame * 10)),
+                    new Color(220, 70, 245, (int)(byte)Math.Max(0, 255 - frame * 10)),
                     smallRotation,
                     new Vector2(10, 10), SpriteEffects.None, 0);
 
@@ -374,7 +370,7 @@ namespace RPGEngine.overworld.objects
                     sb.Draw(WorldSpriteHashtable.GetSprite("smokeballcloud2"),
                         new Rectangle(pixelBounds.X + 65, pixelBounds.Y - frameRed * 3, 15 + frameRed, 15 + frameRed),
                         null,
-                        new Color(220, 70, 245, (byte)Math.Max(0, 255 - frameRed * 10)),
+                        new Color(220, 70, 245, (int)(byte)Math.Max(0, 255 - frameRed * 10)),
                         bigRotation,
                         new Vector2(25, 25), SpriteEffects.None, 0);
                 }

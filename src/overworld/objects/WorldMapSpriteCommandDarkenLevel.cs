@@ -26,7 +26,7 @@ namespace RPGEngine.overworld.objects
             ScreenTransitions.ensureWhitePixel(sb.GraphicsDevice);
 
             sb.End();
-            sb.Begin(SpriteBlendMode.Additive);
+            sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
             // The fixed 1300x750 rectangle ignores pixelBounds and covers the screen in screen
             // space.
             sb.Draw(ScreenTransitions.whitePixel, new Rectangle(0, 0, 1300, 750), new Color(10, 0, 50));
@@ -36,7 +36,7 @@ namespace RPGEngine.overworld.objects
             sb.Draw(ScreenTransitions.whitePixel, new Rectangle(0, 0, 1300, 750), new Color(0, 0, 0, 75));
             sb.End();
 
-            sb.Begin(SpriteBlendMode.Additive);
+            sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
             if (GlobalWorldMapHandler.getPlayerObject() != null)
             {
                 Point center = GlobalWorldMapHandler.getPlayerObject().getPreciseCharacterScreenLocation();

@@ -39,7 +39,7 @@ namespace RPGEngine.overworld.objects
             // The glow needs additive blending, so the caller's batch is ended here and restarted
             // in default mode afterwards; callers must have a batch open when calling Draw.
             sb.End();
-            sb.Begin(SpriteBlendMode.Additive);
+            sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 
             //glow
             Rectangle dest = new Rectangle(pixelBounds.X - 12, pixelBounds.Y, 70, 70);

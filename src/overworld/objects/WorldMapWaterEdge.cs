@@ -18,11 +18,11 @@ namespace RPGEngine.overworld.objects {
         private bool rightEdge;
         private int width;
         private int height;
-        public WorldMapWaterEdge(WorldMapLayer layer, Rectangle dimensions, bool topEdge, bool bottomEdge, bool leftEdge, bool rightEdge) : base(layer, dimensions) {
-            this.topEdge = topEdge;
-            this.bottomEdge = bottomEdge;
-            this.leftEdge = leftEdge;
-            this.rightEdge = rightEdge;
+        public WorldMapWaterEdge(WorldMapLayer layer, Rectangle dimensions, bool horizontalBorder, bool frontSideBorder, bool backSideBorder, bool eastSideBorder) : base(layer, dimensions) {
+            this.topEdge = horizontalBorder;
+            this.bottomEdge = frontSideBorder;
+            this.leftEdge = backSideBorder;
+            this.rightEdge = eastSideBorder;
             this.width = dimensions.Width;
             // Kept in tiles for the ripple loop; the shore lines use the pixel bounds instead.
             this.height = dimensions.Height;
