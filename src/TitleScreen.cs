@@ -318,7 +318,7 @@ namespace RPGEngine
             switch (currentState)
             {
                 case State.CREDITS_BLURB:
-                    sb.Draw(WorldSpriteHashtable.GetSprite("welrerix1"), new Rectangle(441, 140, 397, 300), Color.White);
+                    sb.Draw(WorldSpriteHashtable.GetSprite("redcrest1"), new Rectangle(441, 140, 397, 300), Color.White);
                     sb.DrawString(TextWriterSpriteFont.font, "Created by FenneMex", new Vector2(430, 470), new Color(220, 220, 220));
                     sb.DrawString(TextWriterSpriteFont.font, "© 2011 WelreRix Studios", new Vector2(440, 520), new Color(220, 220, 220));
                     break;
