@@ -265,7 +265,7 @@ namespace RPGEngine
 
             // All states draw inside a single Begin/End pair, so none of them may call Begin or
             // End on this batch.
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
             switch (currentState)
             {

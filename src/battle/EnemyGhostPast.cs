@@ -379,7 +379,7 @@ namespace RPGEngine.battle
                 sb.Draw(BattleSpriteHashtable.GetSprite("ghostofbossespasthand"), combatantDrawRect,
                     StaticUtilities.colourInterpolation(new Color(150, 150, 0), new Color(55, 45, 0), blendMod));
                 sb.End();
-                sb.Begin();
+                sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             }
         }
 

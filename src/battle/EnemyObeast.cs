@@ -252,7 +252,7 @@ namespace RPGEngine.battle {
 				sb.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 				sb.Draw(BattleSpriteHashtable.GetSprite("obeasthand"), combatantDrawRect, StaticUtilities.colourInterpolation(new Color(150, 150, 0), new Color(55, 45, 0), sinVal));
 				sb.End();
-				sb.Begin();
+				sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 			}
         }
     }

@@ -139,7 +139,7 @@ namespace RPGEngine.battle
             }
 
             sb.End();
-            sb.Begin();
+            sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
         }
 
         public override void Update(GameTime gameTime)

@@ -132,7 +132,7 @@ namespace RPGEngine.battle
                         new Vector2(35, 35), SpriteEffects.None, 0);
                     sb.End();
 
-                    sb.Begin();
+                    sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
                     sb.Draw(BattleSpriteHashtable.GetSprite(spriteID), new Rectangle(impactPointX, impactPointY, 90, 87)
                         , null, Color.White, 0, new Vector2(30, 29), SpriteEffects.None, 0);
                 }

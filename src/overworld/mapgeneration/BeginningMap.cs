@@ -179,7 +179,10 @@ namespace RPGEngine.overworld.mapgeneration {
             //the gate
             new WorldMapPreludeTownGate(layer_2,9,10);
 
-            new PreludeTownNPCGreeter(layer_2);
+            if (GlobalWorldMapHandler.consoleInTrialMode())
+                new PreludeTownNPCDemoGreeter(layer_2);
+            else
+                new PreludeTownNPCGreeter(layer_2);
 
             //north guard NPC and cutscene
             PreludeTownNPCNorthGuard north_guard = new PreludeTownNPCNorthGuard(layer_2);

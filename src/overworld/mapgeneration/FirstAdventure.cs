@@ -559,7 +559,10 @@ namespace RPGEngine.overworld.mapgeneration
             //boss
             if (!StaticGameVariables.variables.bDefeatedPolarBear)
             {
-                new FirstAdventurePolarBear(layer3);
+                if (GlobalWorldMapHandler.consoleInTrialMode())
+                    new FirstAdventureDemoStopper(layer3);
+                else
+                    new FirstAdventurePolarBear(layer3);
             }
 
             // The chest is added whether or not the boss has been defeated.

@@ -69,7 +69,7 @@ namespace RPGEngine.overworld.objects
 								null, Color.White, 0, new Vector2(35, 35), SpriteEffects.None, 0);
 
 					sb.End();
-					sb.Begin();
+					sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 				}
 
 				sb.Draw(WorldSpriteHashtable.GetSprite("haxor-down-glow"), pixelBounds, tint);

@@ -33,7 +33,7 @@ namespace RPGEngine.overworld.objects
                 pixelBounds, color);
             sb.End();
             // Restores a default open batch for the objects drawn after this one.
-            sb.Begin();
+            sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
         }
     }
 }

@@ -115,7 +115,7 @@ namespace RPGEngine.overworld.objects
 		    sb.End();
 		    // Restarts with default settings, not the caller's, so whatever settings the caller
 		    // used are lost for later draws.
-		    sb.Begin();
+		    sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
         }
 
 

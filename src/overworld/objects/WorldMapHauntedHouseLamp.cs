@@ -84,7 +84,7 @@ namespace RPGEngine.overworld.objects
 						Color.White);
 				// Restore previous draw routine
 				sb.End();
-				sb.Begin();
+				sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 			}
         }
     }

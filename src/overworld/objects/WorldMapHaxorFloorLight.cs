@@ -49,7 +49,7 @@ namespace RPGEngine.overworld.objects
 			sb.Draw(WorldSpriteHashtable.GetSprite("torchflameglow"), pixelBounds,
 				StaticUtilities.colourInterpolation(lightTint, Color.Black, interpol));
 			sb.End();
-			sb.Begin();
+			sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 		}
 	}
 }

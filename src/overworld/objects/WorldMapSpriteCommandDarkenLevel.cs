@@ -32,7 +32,7 @@ namespace RPGEngine.overworld.objects
             sb.Draw(ScreenTransitions.whitePixel, new Rectangle(0, 0, 1300, 750), new Color(10, 0, 50));
             sb.End();
 
-            sb.Begin();
+            sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             sb.Draw(ScreenTransitions.whitePixel, new Rectangle(0, 0, 1300, 750), new Color(0, 0, 0, 75));
             sb.End();
 
@@ -46,7 +46,7 @@ namespace RPGEngine.overworld.objects
 
             // Reopens the batch with default settings, because the caller expects an open batch
             // after Draw.
-            sb.Begin();
+            sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace RPGEngine.overworld.objects
             sb.Draw(WorldSpriteHashtable.GetSprite("torchflameglow"), dest, Color.Yellow);
 
             sb.End();
-            sb.Begin();
+            sb.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
             //torch base
             sb.Draw(WorldSpriteHashtable.GetSprite("torchbase"), new Rectangle(pixelBounds.X + (int)(flip?58:0), pixelBounds.Y + 40, 32, 48), null, Color.White, 0, Vector2.Zero, flip?SpriteEffects.FlipHorizontally:SpriteEffects.None, 0);
