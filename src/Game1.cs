@@ -47,6 +47,7 @@ namespace RPGEngine
             Content.RootDirectory = "Content";
 
             Components.Add(new GamerServicesComponent(this));
+            Components.Add(new VirtualGamePad(this));
 
             // The state is set before the branch below, so with TITLESCREEN the else branch never
             // runs and the ally list stays empty until a save is loaded.
