@@ -44,9 +44,12 @@ namespace RPGEngine
 
         public static void Update(GameTime gameTime)
         {
+            // The drop-off cutscene may still be walking the player behind the black screen; the
+            // overworld keeps running until that cutscene ends and unlocks movement.
+            if (currentState != State.ENTERING || GlobalWorldMapHandler.getMovementLocked())
+                GlobalWorldMapHandler.Update(gameTime);
             if (currentState != State.ENTERING)
             {
-                GlobalWorldMapHandler.Update(gameTime);
                 // The finished fade-in is removed here, since nothing in the overworld removes a
                 // fade started directly with startScreenFade.
                 if (currentState == State.FADE_IN_OVERWORLD && ScreenFade.isDone)
@@ -79,9 +82,10 @@ namespace RPGEngine
             {
                 name = name.Substring(0, name.Length - 1);
             }
-            else if (ButtonHandler.getIsStartPressed() && name.Length > 0)
+            else if (ButtonHandler.getIsStartPressed() && name.Length > 0 && !GlobalWorldMapHandler.getMovementLocked())
             {
-                // An empty name is not accepted; Start does nothing until a letter is added.
+                // An empty name is not accepted; Start does nothing until a letter is added, nor
+                // before the drop-off cutscene has ended.
                 StaticGameVariables.variables.playerName = name;
                 GlobalWorldMapHandler.startScreenFade(30, false, false);
                 // The cutscene locks movement, so the overworld ignores input during the fade-in.

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,10 +21,59 @@ namespace RPGEngine.Tests
             Game.RunOneFrame();
         }
 
+        public VirtualGamePad Pad
+        {
+            get { return Game.Components.OfType<VirtualGamePad>().Single(); }
+        }
+
         public void Frames(int count)
         {
             for (int i = 0; i < count; i++)
                 Game.RunOneFrame();
+        }
+
+        /// <summary>
+        /// Presses and releases the buttons on the controller stand-in, a frame each.
+        /// </summary>
+        public void Press(Buttons buttons, int times = 1)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                Pad.Hold(buttons);
+                Frames(1);
+                Pad.Release(buttons);
+                Frames(1);
+            }
+        }
+
+        /// <summary>
+        /// Runs frames until the condition holds, pressing the buttons (if any) every few frames;
+        /// false if it never holds within the frame limit.
+        /// </summary>
+        public bool RunUntil(Func<bool> condition, Buttons pressing = 0, int maxFrames = 3000)
+        {
+            for (int i = 0; i < maxFrames && !condition(); i += 2)
+            {
+                if (pressing != 0 && i % 8 == 0)
+                    Press(pressing);
+                else
+                    Frames(2);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// From the title screen, as a player starts one: Start, down to New Game, A.
+        /// </summary>
+        public void StartNewGameFromTitle()
+        {
+            Game1.softReset();
+            RunUntil(() => false, 0, 400);
+            Press(Buttons.Start);
+            Frames(61);
+            Press(Buttons.DPadDown);
+            Press(Buttons.A);
+            RunUntil(() => Game1.currentState == Game1.GameState.OVERWORLD);
         }
 
         public void Dispose()
