@@ -26,6 +26,7 @@ namespace RPGEngine
         static readonly Buttons[] sdlButtons = { Buttons.A, Buttons.B, Buttons.X, Buttons.Y, Buttons.Back, Buttons.BigButton, Buttons.Start, Buttons.LeftStick, Buttons.RightStick, Buttons.LeftShoulder, Buttons.RightShoulder, Buttons.DPadUp, Buttons.DPadDown, Buttons.DPadLeft, Buttons.DPadRight };
 
         IntPtr joystick;
+        int deviceIndex;
         Buttons held;
 
         /// <summary>
@@ -36,6 +37,14 @@ namespace RPGEngine
         public VirtualGamePad(Game game)
             : base(game)
         {
+            Connect();
+        }
+
+        /// <summary>
+        /// Plugs the pad in again after Disconnect; the game sees it when it next reads SDL's events.
+        /// </summary>
+        public void Connect()
+        {
             SDL_VirtualJoystickDesc desc = new SDL_VirtualJoystickDesc();
             desc.version = 1;
             desc.type = 1;
@@ -45,7 +54,19 @@ namespace RPGEngine
             desc.product_id = 0x028E;
             desc.button_mask = 0x7FFF;
             desc.axis_mask = 0x3F;
-            joystick = SDL_JoystickOpen(SDL_JoystickAttachVirtualEx(ref desc));
+            deviceIndex = SDL_JoystickAttachVirtualEx(ref desc);
+            joystick = SDL_JoystickOpen(deviceIndex);
+        }
+
+        /// <summary>
+        /// Pulls the pad out, as a cable or a flat battery would; the game sees it when it next
+        /// reads SDL's events.
+        /// </summary>
+        public void Disconnect()
+        {
+            SDL_JoystickClose(joystick);
+            joystick = IntPtr.Zero;
+            SDL_JoystickDetachVirtual(deviceIndex);
         }
 
         /// <summary>
@@ -105,6 +126,12 @@ namespace RPGEngine
 
         [DllImport(sdl)]
         static extern IntPtr SDL_JoystickOpen(int deviceIndex);
+
+        [DllImport(sdl)]
+        static extern void SDL_JoystickClose(IntPtr joystick);
+
+        [DllImport(sdl)]
+        static extern int SDL_JoystickDetachVirtual(int deviceIndex);
 
         [DllImport(sdl)]
         static extern int SDL_JoystickSetVirtualButton(IntPtr joystick, int button, byte value);
