@@ -38,7 +38,7 @@ namespace RPGEngine.gamemenu
             sb.DrawString(TextWriterSpriteFont.font, "Defence", new Vector2(470, 390), Color.White);
             sb.DrawString(TextWriterSpriteFont.font, ally.getDefence(false).ToString(), new Vector2(610, 390), Color.White);
             sb.DrawString(TextWriterSpriteFont.font, "Speed", new Vector2(470, 430), Color.White);
-            sb.DrawString(TextWriterSpriteFont.font, ally.getSpeed().ToString(), new Vector2(610, 430), Color.White);
+            sb.DrawString(TextWriterSpriteFont.font, ally.saveGameSerSpeed.ToString(), new Vector2(610, 430), Color.White);
 
             sb.DrawString(TextWriterSpriteFont.font, "Level", new Vector2(770, 270), Color.White);
             sb.DrawString(TextWriterSpriteFont.font, ally.level.ToString(), new Vector2(860, 270), Color.White);
