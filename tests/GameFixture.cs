@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using RPGEngine.cutscene;
+using RPGEngine.overworld;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -60,6 +63,32 @@ namespace RPGEngine.Tests
                     Frames(2);
             }
             return condition();
+        }
+
+        /// <summary>
+        /// Ends what an earlier test may have left running on the overworld (a cutscene holding
+        /// the player, its text and boxes, a fade or battle transition, the smoke ball) and lets go
+        /// of the pad; a freshly loaded game has none of them.
+        /// </summary>
+        public void EndLeftoverScenes()
+        {
+            Pad.Release(Buttons.A | Buttons.B | Buttons.Start | Buttons.RightShoulder | Buttons.LeftTrigger | Buttons.RightTrigger | Buttons.DPadUp | Buttons.DPadDown | Buttons.DPadLeft | Buttons.DPadRight);
+            GlobalCutsceneHandler.startTopLevelCutscene(new EndedScene());
+            GlobalCutsceneHandler.Update(new GameTime());
+            TextOverlay.Dismiss();
+            TextOverlay.setYesNoBoxActive(false);
+            TextOverlay.setMoneyBoxActive(false);
+            GlobalWorldMapHandler.removeBattleTransition();
+            GlobalWorldMapHandler.removeScreenFade();
+            GlobalWorldMapHandler.smokeBallOn = false;
+        }
+
+        class EndedScene : CutsceneCutscene
+        {
+            protected override void onCutsceneSceneChange(int newSceneID)
+            {
+                setCutsceneDone();
+            }
         }
 
         /// <summary>

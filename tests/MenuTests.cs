@@ -1,9 +1,7 @@
 using System.Reflection;
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using RPGEngine.battle;
-using RPGEngine.cutscene;
 using RPGEngine.gamemenu;
 using RPGEngine.overworld;
 using RPGEngine.overworld.mapgeneration;
@@ -27,28 +25,6 @@ namespace RPGEngine.Tests
         }
 
         /// <summary>
-        /// Ends what an earlier test may have left playing on the overworld (a cutscene holding the
-        /// player, its text, a fade); a freshly loaded game has none of them.
-        /// </summary>
-        internal static void EndLeftoverScenes()
-        {
-            GlobalCutsceneHandler.startTopLevelCutscene(new EndedScene());
-            GlobalCutsceneHandler.Update(new GameTime());
-            TextOverlay.Dismiss();
-            TextOverlay.setYesNoBoxActive(false);
-            TextOverlay.setMoneyBoxActive(false);
-            GlobalWorldMapHandler.removeScreenFade();
-        }
-
-        class EndedScene : CutsceneCutscene
-        {
-            protected override void onCutsceneSceneChange(int newSceneID)
-            {
-                setCutsceneDone();
-            }
-        }
-
-        /// <summary>
         /// The party on an inn floor, then Start from the overworld and the dim-in.
         /// </summary>
         void OpenMenu(params BattleAlly[] party)
@@ -58,7 +34,7 @@ namespace RPGEngine.Tests
             foreach (BattleAlly ally in party)
                 GlobalBattleHandler.addAlly(ally);
             MapGenerator.loadSavedGameMap(MapID.INN_PRELUDE, 8, 8);
-            EndLeftoverScenes();
+            fixture.EndLeftoverScenes();
             Game1.currentState = Game1.GameState.OVERWORLD;
             fixture.Frames(2);
             fixture.Press(Buttons.Start);

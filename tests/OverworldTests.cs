@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using RPGEngine.battle;
-using RPGEngine.cutscene;
 using RPGEngine.overworld;
 using RPGEngine.overworld.mapgeneration;
 using RPGEngine.overworld.objects;
@@ -45,7 +44,7 @@ namespace RPGEngine.Tests
             BattleAlly.AllyType[] types = { BattleAlly.AllyType.PLAYER, BattleAlly.AllyType.LIAM_BATDEMON, BattleAlly.AllyType.JOSH_DRAGON, BattleAlly.AllyType.MARIA_HEALER };
             for (int i = 0; i < partySize; i++)
                 GlobalBattleHandler.addAlly(new BattleAlly("Ally" + i, 30, 40, 10, 10, 10, 1, 0, types[i], 5, 5));
-            Clear();
+            fixture.EndLeftoverScenes();
             MapGenerator.loadSavedGameMap(id, x, y);
             Game1.currentState = Game1.GameState.OVERWORLD;
             // The frames end any run the pad was on before.
@@ -54,29 +53,7 @@ namespace RPGEngine.Tests
 
         public void Dispose()
         {
-            Clear();
-        }
-
-        /// <summary>
-        /// Ends whatever cutscene, text or transition is left running, and lets go of the pad.
-        /// </summary>
-        void Clear()
-        {
-            fixture.Pad.Release(Buttons.B | Buttons.A | Buttons.RightShoulder | Buttons.DPadUp | Buttons.DPadDown | Buttons.DPadLeft | Buttons.DPadRight);
-            GlobalCutsceneHandler.startTopLevelCutscene(new NoScene());
-            GlobalCutsceneHandler.Update(new GameTime());
-            GlobalWorldMapHandler.removeBattleTransition();
-            GlobalWorldMapHandler.removeScreenFade();
-            GlobalWorldMapHandler.smokeBallOn = false;
-            TextOverlay.Dismiss();
-        }
-
-        class NoScene : CutsceneCutscene
-        {
-            protected override void onCutsceneSceneChange(int newSceneID)
-            {
-                setCutsceneDone();
-            }
+            fixture.EndLeftoverScenes();
         }
 
         /// <summary>

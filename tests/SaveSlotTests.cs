@@ -12,7 +12,7 @@ using Xunit;
 namespace RPGEngine.Tests
 {
     [Collection("game")]
-    public class SaveSlotTests
+    public class SaveSlotTests : IDisposable
     {
         readonly GameFixture fixture;
 
@@ -23,6 +23,11 @@ namespace RPGEngine.Tests
             // may already hold files from other tests.
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "rpgengine-tests-" + Guid.NewGuid()));
             Guide.IsTrialMode = false;
+        }
+
+        public void Dispose()
+        {
+            Guide.IsTrialMode = true;
         }
 
         [Fact]

@@ -21,7 +21,7 @@ namespace RPGEngine.Tests
             GlobalBattleHandler.resetAllyList();
             GlobalBattleHandler.addAlly(ann);
             GlobalBattleHandler.addAlly(liam);
-            MenuTests.EndLeftoverScenes();
+            fixture.EndLeftoverScenes();
         }
 
         /// <summary>

@@ -28,6 +28,7 @@ namespace RPGEngine.Tests
             Guide.IsTrialMode = false;
             MapGenerator.getAllocatedNewMapForID(MapID.FIRST_ADVENTURE_BOSS_AREA).doQueryOnTile(8, 4, CharacterMovement.Direction.UP);
             Assert.Equal("???", TextOverlay.currentSpeaker);
+            Guide.IsTrialMode = true;
         }
 
         [Fact]
