@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Microsoft.Xna.Framework.Input;
 using RPGEngine.battle;
 using RPGEngine.misc;
@@ -21,31 +20,7 @@ namespace RPGEngine.Tests
 
         public void Dispose()
         {
-            SetRng(new Random());
-        }
-
-        /// <summary>
-        /// Lands every roll of the game's generator at the same fraction of its range, so a
-        /// fraction picks the branch: 0.7 turns Next(3) into 2 and Next(100) into 70.
-        /// </summary>
-        sealed class FixedRoll : Random
-        {
-            readonly double fraction;
-
-            public FixedRoll(double fraction)
-            {
-                this.fraction = fraction;
-            }
-
-            public override int Next(int maxValue) { return (int)(fraction * maxValue); }
-            public override int Next(int minValue, int maxValue) { return minValue + (int)(fraction * (maxValue - minValue)); }
-            public override double NextDouble() { return fraction; }
-        }
-
-        // The generator is a private field behind StaticUtilities.getRNG(); there is no other way to seed it.
-        static void SetRng(Random rng)
-        {
-            typeof(StaticUtilities).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, rng);
+            GameFixture.SetRng(new Random());
         }
 
         static BattleAlly Ally(int hp, int defence, int speed, int level = 1, uint exp = 0, int pp = 10)
@@ -58,7 +33,7 @@ namespace RPGEngine.Tests
         /// </summary>
         void Start(BattleAlly ally, BattleEnemy enemy, double roll, bool canRun = true, BattleAlly second = null)
         {
-            SetRng(new FixedRoll(roll));
+            GameFixture.SetRng(new GameFixture.FixedRoll(roll));
             StaticGameVariables.variables = new GameVariables();
             GlobalBattleHandler.resetAllyList();
             GlobalBattleHandler.addAlly(ally);

@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using RPGEngine.cutscene;
+using RPGEngine.misc;
 using RPGEngine.overworld;
 using Xunit;
 
@@ -103,6 +105,30 @@ namespace RPGEngine.Tests
             Press(Buttons.DPadDown);
             Press(Buttons.A);
             RunUntil(() => Game1.currentState == Game1.GameState.OVERWORLD);
+        }
+
+        /// <summary>
+        /// Lands every roll of the game's generator at the same fraction of its range, so a
+        /// fraction picks the branch: 0.7 turns Next(3) into 2 and Next(100) into 70.
+        /// </summary>
+        public sealed class FixedRoll : Random
+        {
+            readonly double fraction;
+
+            public FixedRoll(double fraction)
+            {
+                this.fraction = fraction;
+            }
+
+            public override int Next(int maxValue) { return (int)(fraction * maxValue); }
+            public override int Next(int minValue, int maxValue) { return minValue + (int)(fraction * (maxValue - minValue)); }
+            public override double NextDouble() { return fraction; }
+        }
+
+        // The generator is a private field behind StaticUtilities.getRNG(); there is no other way to seed it.
+        public static void SetRng(Random rng)
+        {
+            typeof(StaticUtilities).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, rng);
         }
 
         public void Dispose()

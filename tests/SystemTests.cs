@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -13,13 +14,18 @@ using Xunit;
 namespace RPGEngine.Tests
 {
     [Collection("game")]
-    public class SystemTests
+    public class SystemTests : IDisposable
     {
         readonly GameFixture fixture;
 
         public SystemTests(GameFixture fixture)
         {
             this.fixture = fixture;
+        }
+
+        public void Dispose()
+        {
+            GameFixture.SetRng(new Random());
         }
 
         [Fact]
@@ -120,6 +126,8 @@ namespace RPGEngine.Tests
         public void ASwordStrikeRumblesThePadUntilItsFramesRunOut()
         {
             StartEncounter(new BattleAlly("Ann", 300, 300, 999, 999, 999, 1, 0, BattleAlly.AllyType.PLAYER, 5, 5));
+            // Half way up every roll: the attack's Next(11) lands on 5, not the miss at 3.
+            GameFixture.SetRng(new GameFixture.FixedRoll(0.5));
             Assert.True(fixture.RunUntil(() => RumbleFrames() > 0, Buttons.A));
             Assert.InRange(RumbleFrames(), 1, 13);
             fixture.Frames(RumbleFrames());
