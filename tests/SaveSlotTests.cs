@@ -134,6 +134,9 @@ namespace RPGEngine.Tests
         void WaitForTheSlots()
         {
             Assert.Equal(Game1.GameState.LOADINGSAVE, Game1.currentState);
+            // The screen sets the result back to pending on its first frame, so one left from an
+            // earlier visit is not read as this one's.
+            fixture.Frames(1);
             Assert.True(fixture.RunUntil(() => SaveGameHandler.loadResult == SaveGameHandler.LoadFileResult.SUCCESS));
             fixture.Frames(2);
         }
