@@ -59,7 +59,8 @@ namespace RPGEngine.Tests
         public void TheEquipmentPageOfTheShownAllyUnequipsTheWeaponIntoTheBag()
         {
             BattleAlly ann = Ally("Ann", BattleAlly.AllyType.PLAYER);
-            BattleAlly liam = Ally("Liam", BattleAlly.AllyType.LIAM_BATDEMON);
+            // Liam has fainted, and changing his gear does not bring him round.
+            BattleAlly liam = Ally("Liam", BattleAlly.AllyType.LIAM_BATDEMON, 0);
             ann.setEquipWeapon("forestsword");
             liam.setEquipWeapon("leathergloves");
             OpenMenu(ann, liam);
@@ -74,6 +75,7 @@ namespace RPGEngine.Tests
             Assert.Null(liam.getEquipWeapon());
             Assert.Equal(new[] { "leathergloves" }, liam.getItemList().Serialize());
             Assert.Equal(10, liam.getAttack(false));
+            Assert.Equal(0, liam.currentHP);
             Assert.Equal("forestsword", ann.getEquipWeapon());
         }
 

@@ -117,12 +117,14 @@ namespace RPGEngine.battle
 		{ 
 			// Remove the old item's bonuses before adding the new one's, so swapping equipment
 			// never stacks modifiers; a null ID on either side is skipped.
+			bool wasDead = isDead();
 			undoEquipStats(weaponItemID);
 			weaponItemID = value;
 			doEquipStats(weaponItemID);
 			// Taking off HP-boosting gear subtracts the bonus from current HP too, which can drop
-			// it to zero or below; the floor of 1 keeps an unequip from killing the member.
-			if (currentHP < 1) currentHP = 1;
+			// it to zero or below; the floor of 1 keeps an unequip from killing the member, and a
+			// member who had already fainted stays at zero.
+			if (wasDead) currentHP = 0; else if (currentHP < 1) currentHP = 1;
 			// The HP cache alone would miss a change that leaves current HP equal but moves max
 			// HP, so the stat box is redrawn on the next Draw.
 			forceReconstructStatBox = true;
@@ -130,10 +132,11 @@ namespace RPGEngine.battle
 		public string getEquipArmour() { return armourItemID; }
 		public void setEquipArmour(string value)
 		{
+			bool wasDead = isDead();
 			undoEquipStats(armourItemID);
 			armourItemID = value;
 			doEquipStats(armourItemID);
-			if (currentHP < 1) currentHP = 1;
+			if (wasDead) currentHP = 0; else if (currentHP < 1) currentHP = 1;
 			forceReconstructStatBox = true;
 		}
 
