@@ -297,8 +297,8 @@ namespace RPGEngine.battle
         public int damageFormula(int attackstat, int movepower)
         {
             // Example: attack 7, power 30, defence 13 gives sqrt(14) truncated to 3, so 15*3*7*30
-            // / (255*13) = 9450/3315 = 2. A modified defence of zero would divide by zero.
-            int dmg = ((15 * (int)(Math.Sqrt(attackstat * 2))) * attackstat * movepower) / (255 * getDefence(true));
+            // / (255*13) = 9450/3315 = 2. A modified defence below 1 is treated as 1.
+            int dmg = ((15 * (int)(Math.Sqrt(attackstat * 2))) * attackstat * movepower) / (255 * Math.Max(1, getDefence(true)));
             // Every hit does at least 1 damage.
             if (dmg < 1)
                 return 1;
