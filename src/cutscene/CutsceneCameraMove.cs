@@ -4,7 +4,7 @@ using RPGEngine.overworld;
 namespace RPGEngine.cutscene
 {
     /// <summary>
-    /// Pans the map camera from where it is when built to a target point over a fixed number of
+    /// Pans the map camera from where it is when executed to a target point over a fixed number of
     /// frames.
     /// </summary>
     public class CutsceneCameraMove : CutsceneObject
@@ -14,9 +14,8 @@ namespace RPGEngine.cutscene
 
         public CutsceneCameraMove(Point toPoint, int frameDuration)
         {
-            // The start is taken in the constructor, so a camera move made earlier in the scene
-            // makes this pan start from the wrong place.
-            this.startLoc = new Point(GlobalWorldMapHandler.getMap().getScreenRect().X, GlobalWorldMapHandler.getMap().getScreenRect().Y);
+            // The start is taken in execute, so a camera move made earlier in the scene is picked
+            // up when this pan begins.
             this.endLoc = toPoint;
             this.totalFrames = frameDuration;
         }
@@ -50,6 +49,7 @@ namespace RPGEngine.cutscene
         public void execute()
         {
             currentFrame = 0;
+            this.startLoc = new Point(GlobalWorldMapHandler.getMap().getScreenRect().X, GlobalWorldMapHandler.getMap().getScreenRect().Y);
         }
     }
 }
