@@ -34,9 +34,9 @@ namespace RPGEngine.overworld.mapgeneration
 					this.addToScene(text);
 					break;
 				
-				// Nothing marks this cutscene done, so it ends only if the base class ends it when
-				// its scenes run out.
+				// The cutscene is marked done once its first scene has finished.
 				case 1:
+					this.setCutsceneDone();
 					break;
 			}
 		}
