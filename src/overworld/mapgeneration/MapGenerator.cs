@@ -389,15 +389,25 @@ namespace RPGEngine.overworld.mapgeneration
                 }
             }
 
-            // This always takes ally1 and is applied after the check above, so if both apply it
-            // replaces the Don sprite in ally1.
+            // This takes the next free slot after the real party and any Don sprite added above.
             if (StaticGameVariables.variables.bFollowKingDavid)
             {
                 WorldMapAllyObject kingSprite = new WorldMapAllyObject(layer, tileX, tileY, CharacterFramesRef.kingDavidFrames);
                 kingSprite.setFaceDirection(faceDir);
 
                 additionalPartyMembers += 1;
-                details.ally1 = kingSprite;
+                switch (numOfCurrentPartyMembers + additionalPartyMembers - 1)
+                {
+                    case 1:
+                        details.ally1 = kingSprite;
+                        break;
+                    case 2:
+                        details.ally2 = kingSprite;
+                        break;
+                    case 3:
+                        details.ally3 = kingSprite;
+                        break;
+                }
             }
         }
 
