@@ -12,10 +12,10 @@ namespace RPGEngine.overworld.objects
     public class WorldMapHauntedHouseFrontWall : WorldMapObject
     {
         /// <summary>
-        /// This colour is static, so every wall and every subclass instance shares one value;
-        /// whichever constructor ran last decides the colour all of them draw with.
+        /// This colour belongs to each wall instance; subclass constructors may set their own
+        /// value after the base constructor runs.
         /// </summary>
-        protected static Color wallColour = new Color((byte)62, (byte)63, (byte)111);
+        protected Color wallColour = new Color((byte)62, (byte)63, (byte)111);
 
         private bool leftWall, rightWall;
 
@@ -24,8 +24,7 @@ namespace RPGEngine.overworld.objects
             this.leftWall = leftWall;
             this.rightWall = rightWall;
 
-            // Resets the shared colour each time a wall of this type is built, overriding any
-            // colour a subclass set earlier.
+            // Sets this wall's default colour; a subclass constructor may replace it afterwards.
             wallColour.R = (byte)62;
             wallColour.G = (byte)63;
             wallColour.B = (byte)111;
@@ -53,8 +52,7 @@ namespace RPGEngine.overworld.objects
     {
         public WorldMapInnWall(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, int width) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, width, 1), true, true)
         {
-            // Runs after the base constructor, so the shared colour ends up grey until the next
-            // wall constructor changes it.
+            // Runs after the base constructor, so this wall's colour ends up grey.
             wallColour.R = (byte)97;
             wallColour.G = (byte)94;
             wallColour.B = (byte)94;
@@ -65,8 +63,7 @@ namespace RPGEngine.overworld.objects
     {
         public WorldMapIndoorWall(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, int width, Color wallCol) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, width, 1), true, true)
         {
-            // Replaces the shared static colour, so this affects every wall drawn afterwards, not
-            // just this one.
+            // Replaces this wall's colour only.
             wallColour = wallCol;
         }
     }
