@@ -64,6 +64,9 @@ namespace RPGEngine.Tests
         public void BuyingAtTheCounterPutsTheItemInTheBagOfWhoeverCarriesItAndTakesThePrice()
         {
             StandBelow(MapID.SHOP_PRELUDE, 6, 5, 40);
+            // Another shop's map built afterwards, as the save screen builds its previews, leaves
+            // this counter's stock as it is.
+            MapGenerator.getAllocatedNewMapForID(MapID.SHOP_NERO);
             fixture.Press(Buttons.A);
             Assert.True(fixture.RunUntil(() => Game1.currentState == Game1.GameState.SHOP, Buttons.A));
             fixture.Frames(20);
@@ -122,6 +125,8 @@ namespace RPGEngine.Tests
         public void PayingTheInnKeeperHealsThePartyAndTakesTheFee()
         {
             StandBelow(MapID.INN_PRELUDE, 7, 5, 10);
+            // The same holds for another inn's fee.
+            MapGenerator.getAllocatedNewMapForID(MapID.INN_NERO);
 
             RestUntilHealed();
 

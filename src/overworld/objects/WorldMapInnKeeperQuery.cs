@@ -12,16 +12,19 @@ namespace RPGEngine.overworld.objects
     public class WorldMapInnKeeperQuery : WorldMapObject
     {
         /// <summary>
-        /// These are static, so the last desk built sets the cost and zombie flag for every inn
-        /// scene started afterwards.
+        /// These are static; each desk sets them from its own cost and zombie flag when queried,
+        /// before its inn scene starts.
         /// </summary>
         public static int innCost;
         public static bool zombie;
 
+        private int deskCost;
+        private bool deskZombie;
+
         public WorldMapInnKeeperQuery(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, int cost, bool isZombie) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, 1, 1))
         {
-            innCost = cost;
-            zombie = isZombie;
+            deskCost = cost;
+            deskZombie = isZombie;
         }
 
         public override WorldMapCollision.Type getCollisionOnTile(int X, int Y)
@@ -31,6 +34,8 @@ namespace RPGEngine.overworld.objects
 
         public override bool doQueryOnTile(int X, int Y, CharacterMovement.Direction queryFrom)
         {
+            innCost = deskCost;
+            zombie = deskZombie;
             GlobalCutsceneHandler.startTopLevelCutscene(new InnScene());
             return true;
         }
@@ -282,18 +287,22 @@ namespace RPGEngine.overworld.objects
     public class WorldMapShopKeeperQuery : WorldMapObject
     {
         /// <summary>
-        /// These are static, so the last counter built decides the stock and greeting for every
-        /// shop scene.
+        /// These are static; each counter sets them from its own stock and greeting when queried,
+        /// before its shop scene starts.
         /// </summary>
         protected static string[] forSale;
         protected static string[] initText;
         protected static bool sign;
 
+        private string[] counterForSale;
+        private string[] counterInitText;
+        private bool counterSign;
+
         public WorldMapShopKeeperQuery(WorldMapLayer layer, int topLeftPtX, int topLeftPtY, string[] initialText, string[] itemsForSale, bool isSign) : base(layer, new Rectangle(topLeftPtX, topLeftPtY, 1, 1))
         {
-            initText = initialText;
-            forSale = itemsForSale;
-            sign = isSign;
+            counterInitText = initialText;
+            counterForSale = itemsForSale;
+            counterSign = isSign;
         }
 
         public override WorldMapCollision.Type getCollisionOnTile(int X, int Y)
@@ -303,6 +312,9 @@ namespace RPGEngine.overworld.objects
 
         public override bool doQueryOnTile(int X, int Y, CharacterMovement.Direction queryFrom)
         {
+            initText = counterInitText;
+            forSale = counterForSale;
+            sign = counterSign;
             GlobalCutsceneHandler.startTopLevelCutscene(new KeeperScene());
             return true;
         }
