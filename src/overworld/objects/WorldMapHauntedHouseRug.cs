@@ -13,10 +13,9 @@ namespace RPGEngine.overworld.objects
     public class WorldMapHauntedHouseRug : WorldMapObject
     {
         /// <summary>
-        /// The colour is static, so every rug instance shares it; the constructor rewrites the same
-        /// values each time.
+        /// The colour belongs to each rug; a subclass constructor may set its own after this one.
         /// </summary>
-        protected static Color rugColour = new Color(98, 80, 135, 255);
+        protected Color rugColour = new Color(98, 80, 135, 255);
 
         public WorldMapHauntedHouseRug(WorldMapLayer layer, Rectangle dimensions) : base(layer, dimensions)
         {
