@@ -848,8 +848,8 @@ namespace RPGEngine.battle
             }
             else
             {
-                // The siesta sets this foe to SLEEP and adds a flat 20 HP here with no cap against
-                // maximum HP, so 5 HP becomes 25 even if the maximum is 20.
+                // The siesta sets this foe to SLEEP and adds 20 HP; the currentHP setter caps it at
+                // the maximum of 20.
                 this.setCurrentStatus(StatusEffect.SLEEP);
                 this.currentHP += 20;
                 TextWriter writer = new TextWriter();
