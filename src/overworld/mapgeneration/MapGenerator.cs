@@ -374,18 +374,7 @@ namespace RPGEngine.overworld.mapgeneration
                     donSprite.setFaceDirection(faceDir);
 
                     additionalPartyMembers += 1;
-                    switch (numOfCurrentPartyMembers)
-                    {
-                        case 1:
-                            details.ally1 = donSprite;
-                            break;
-                        case 2:
-                            details.ally2 = donSprite;
-                            break;
-                        case 3:
-                            details.ally3 = donSprite;
-                            break;
-                    }
+                    setFollowerSlot(ref details, numOfCurrentPartyMembers, donSprite);
                 }
             }
 
@@ -396,18 +385,26 @@ namespace RPGEngine.overworld.mapgeneration
                 kingSprite.setFaceDirection(faceDir);
 
                 additionalPartyMembers += 1;
-                switch (numOfCurrentPartyMembers + additionalPartyMembers - 1)
-                {
-                    case 1:
-                        details.ally1 = kingSprite;
-                        break;
-                    case 2:
-                        details.ally2 = kingSprite;
-                        break;
-                    case 3:
-                        details.ally3 = kingSprite;
-                        break;
-                }
+                setFollowerSlot(ref details, numOfCurrentPartyMembers + additionalPartyMembers - 1, kingSprite);
+            }
+        }
+
+        /// <summary>
+        /// Puts the sprite in follower slot 1, 2 or 3 (ally1 to ally3); any other slot is ignored.
+        /// </summary>
+        private static void setFollowerSlot(ref GlobalWorldMapDetails details, int slot, WorldMapAllyObject follower)
+        {
+            switch (slot)
+            {
+                case 1:
+                    details.ally1 = follower;
+                    break;
+                case 2:
+                    details.ally2 = follower;
+                    break;
+                case 3:
+                    details.ally3 = follower;
+                    break;
             }
         }
 
@@ -584,18 +581,7 @@ namespace RPGEngine.overworld.mapgeneration
                     WorldMapAllyObject allyObj = new WorldMapAllyObject(mapLayer, tileX, tileY, charFrames);
                     allyObj.setFaceDirection(faceDir);
 
-                    switch (i)
-                    {
-                        case 1:
-                            details.ally1 = allyObj;
-                            break;
-                        case 2:
-                            details.ally2 = allyObj;
-                            break;
-                        case 3:
-                            details.ally3 = allyObj;
-                            break;
-                    }
+                    setFollowerSlot(ref details, i, allyObj);
                 }
             }
 
